@@ -6,22 +6,6 @@ namespace DataGridViewDropDownButtonControl
     using System.Windows.Forms;
 
     /// <summary>
-    /// Receives the full item list each time the owning column's list changes, so an observer can
-    /// rebuild its menu from scratch.
-    /// </summary>
-    public interface IToolStripItemsObserver
-    {
-        void Update(String[] ToolStripItems);
-    }
-
-    public interface IToolStripItemsContainer
-    {
-        void Register(IToolStripItemsObserver observer);
-        void RaiseItemClicked(Object sender, ToolStripItemClickedEventArgs e);
-        void RaiseButtonClicked(Object sender, EventArgs e);
-    }
-
-    /// <summary>
     /// Holds the item list shared by every cell of the column and forwards cell events to
     /// column-level subscribers.
     /// </summary>
