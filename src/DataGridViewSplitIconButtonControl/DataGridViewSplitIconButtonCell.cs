@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Vector.CANalyzer.FlexRay;
-using Vector.CANalyzer.BasicTypes;
 
 
 namespace DataGridViewSplitIconButtonControl

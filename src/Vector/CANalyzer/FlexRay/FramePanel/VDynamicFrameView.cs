@@ -472,11 +472,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 if (row.Cells[6].Value == null)
                     row.Cells[6].Value = aframe.ChannelMaskString;
                 if (row.Cells[7].Value == null)
-                    row.Cells[7].Value = aframe.PayloadPreamble.ToString();
+                    row.Cells[7].Value = aframe.PayloadPreamble;
                 if (row.Cells[8].Value == null)
                     row.Cells[8].Value = (aframe.EventTriggered) ? Strings.STR_EVENTTRIGGERED : Strings.STR_TIMETRIGGERED;  
                 if (row.Cells[9].Value == null)
-                    row.Cells[9].Value = aframe.InitialUpdate.ToString();
+                    row.Cells[9].Value = aframe.InitialUpdate;
                 if (row.Cells[10].Value == null)
                     row.Cells[10].Value = aframe.PayloadLength.ToString();
                 if (row.Cells[11].Value == null)
@@ -774,8 +774,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 {
                     mGrid.Rows[row].Cells[6].Value = "A";  
                 }
-                mGrid.Rows[row].Cells[7].Value = theFrame.PayloadPreamble.ToString();
-                mGrid.Rows[row].Cells[9].Value = theFrame.InitialUpdate.ToString();
+                mGrid.Rows[row].Cells[7].Value = theFrame.PayloadPreamble;
+                mGrid.Rows[row].Cells[9].Value = theFrame.InitialUpdate;
                 if (theFrame.EventTriggered)
                 {
                     mGrid.Rows[row].Cells[8].Value = Strings.STR_EVENTTRIGGERED;

@@ -9,7 +9,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
     internal class VDynamicPayloadView
     {
         private DataGridView mGrid;
-        private VMainApplication mMain;
+        protected VMainApplication mMain;
         private IProvider mProvider;
 
         /// <summary>
@@ -104,6 +104,22 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             // Both handlers stay subscribed for the life of the grid; nothing here detaches them.
             mGrid.CellEndEdit += new DataGridViewCellEventHandler(OnCellEndEdit);
             mGrid.SelectionChanged += new EventHandler(OnSelChanged);
+        }
+
+        /// <summary>
+        /// The label that shows the number of the selected byte.
+        /// </summary>
+        protected virtual ToolStripLabel ByteNrLabel
+        {
+            get { return mMain.lblDynamicByteNr; }
+        }
+
+        /// <summary>
+        /// The frame whose payload is shown.
+        /// </summary>
+        protected virtual FrFrame GetFrame()
+        {
+            return mMain.GetDynamicFrame();
         }
 
         /// <summary>
@@ -248,16 +264,16 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     // Column 1 is byte 0, so the byte number is column + row*32 - 1. For example,
                     // row 1, column 1 gives byte 32.
                     int iByteNr = mGrid.SelectedCells[0].ColumnIndex + (mGrid.SelectedCells[0].RowIndex * 32);
-                    mMain.lblDynamicByteNr.Text = Strings.STR_BYTENR + " " + (iByteNr - 1);
+                    ByteNrLabel.Text = Strings.STR_BYTENR + " " + (iByteNr - 1);
                 }
                 else
                 {
-                    mMain.lblDynamicByteNr.Text = Strings.STR_BYTENR + " -";
+                    ByteNrLabel.Text = Strings.STR_BYTENR + " -";
                 }
             }
             else
             {
-                mMain.lblDynamicByteNr.Text = Strings.STR_BYTENR + " -";
+                ByteNrLabel.Text = Strings.STR_BYTENR + " -";
             }
         }
 
@@ -272,7 +288,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             // exists.
             mProvider.SetModified();
 
-            FrFrame frame = mMain.GetDynamicFrame();
+            FrFrame frame = GetFrame();
 
             if (frame != null)
             {

@@ -11,7 +11,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
     {
         private DataGridView mGrid;
         private IProvider mProvider;
-        private VMainApplication mMain;
+        protected VMainApplication mMain;
 
         /// <summary>
         /// Set the cell value.
@@ -130,6 +130,22 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         }
 
         /// <summary>
+        /// The frame whose signals are shown.
+        /// </summary>
+        protected virtual FrFrame GetFrame()
+        {
+            return mMain.GetDynamicFrame();
+        }
+
+        /// <summary>
+        /// Writes a payload byte (numbered from 1) of the shown frame.
+        /// </summary>
+        protected virtual bool UpdatePayload(int iMaxPayload, int iPayloadByteNr, byte iValue)
+        {
+            return mMain.UpdateDynamicPayload(iMaxPayload, iPayloadByteNr, iValue);
+        }
+
+        /// <summary>
         /// EndEditing of active cell.
         /// </summary>
         public void EndEdit()
@@ -164,7 +180,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         {
             mProvider.SetModified();
 
-            FrFrame frame = mMain.GetDynamicFrame();
+            FrFrame frame = GetFrame();
 
             if (frame != null)
             {
@@ -273,7 +289,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							// refreshes frame bytes 0..n-1 and not the PDU's own bytes.
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								mMain.UpdateDynamicPayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
 							}
 						}
 					}
@@ -299,7 +315,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							int iPayLoadLength = (int)theFrame.PayloadLengthMax;
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								mMain.UpdateDynamicPayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
 							}
 						}
 					}

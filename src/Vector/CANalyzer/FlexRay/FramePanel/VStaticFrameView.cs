@@ -8,7 +8,6 @@ using Vector.CANalyzer.DataExchange;
 using DataGridViewSplitIconButtonControl;
 using System.Windows.Forms.VisualStyles;
 using Vector.COMdbLib;
-using Vector.CANalyzer.BasicTypes;
 using Vector.SymbolSelection;
 
 namespace Vector.CANalyzer.FlexRay.FramePanel
@@ -769,7 +768,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 }
                 foreach (VSymbolID symbolId in mDataExchangeClient.DropedSymbols)
                 {
-                    if (symbolId.Type != VSymbolType.FlexRayFrame)
+                    if (symbolId.Type != VSymbolType.stFrame)
                     {
                         return false;
                     }
@@ -971,9 +970,9 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 }
             }
 
-            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enNF].Value = theFrame.NF.ToString();
-            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enPayloadPreambel].Value = theFrame.PayloadPreamble.ToString();
-            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enInitUpdate].Value = theFrame.InitialUpdate.ToString();
+            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enNF].Value = theFrame.NF;
+            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enPayloadPreambel].Value = theFrame.PayloadPreamble;
+            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enInitUpdate].Value = theFrame.InitialUpdate;
             
             if (theFrame.EventTriggered)
             {
@@ -1194,11 +1193,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
             if (row.Cells[(int)GridFrameColumn.enNF].Value == null)
             {
-                row.Cells[(int)GridFrameColumn.enNF].Value = frame.NF.ToString();
+                row.Cells[(int)GridFrameColumn.enNF].Value = frame.NF;
             }
             if (row.Cells[(int)GridFrameColumn.enPayloadPreambel].Value == null)
             {
-                row.Cells[(int)GridFrameColumn.enPayloadPreambel].Value = frame.PayloadPreamble.ToString();
+                row.Cells[(int)GridFrameColumn.enPayloadPreambel].Value = frame.PayloadPreamble;
             }
             if (row.Cells[(int)GridFrameColumn.enSendFlag].Value == null)
             {
@@ -1206,7 +1205,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
             if (row.Cells[(int)GridFrameColumn.enInitUpdate].Value == null)
             {
-                row.Cells[(int)GridFrameColumn.enInitUpdate].Value = frame.InitialUpdate.ToString();
+                row.Cells[(int)GridFrameColumn.enInitUpdate].Value = frame.InitialUpdate;
             }
             // Cluster numbers are 1-based, so cluster 1 uses ClusterParameterList[0]. A positive
             // static payload length from that entry replaces the frame's length. Otherwise the

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using HostProgram;
+using Vector.CANalyzer.FlexRay.FramePanel;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FramePanel.Tests
+{
+    /// <summary>
+    /// Opens the host program's window with the frame panel and works its controls as a user does.
+    /// </summary>
+    public class PanelDriver : IDisposable
+    {
+        public PanelDriver()
+        {
+            Form = new HostForm();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public HostForm Form { get; private set; }
+        public HostApplication App { get { return Form.Application; } }
+        public Vector.CANalyzer.FlexRay.FramePanel.FramePanel Panel { get { return Form.Panel; } }
+        public DataGridView StaticGrid { get { return Find<DataGridView>("mGridStatic"); } }
+        public DataGridView DynamicGrid { get { return Find<DataGridView>("mGridDynamic"); } }
+
+        public List<string> Log
+        {
+            get
+            {
+                List<string> lines = new List<string>();
+                foreach (object item in Form.Log.Items)
+                {
+                    lines.Add(item.ToString());
+                }
+                return lines;
+            }
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+        }
+
+        public T Find<T>(string name) where T : class
+        {
+            Control[] found = Panel.Control.Controls.Find(name, true);
+            Assert.Single(found);
+            return (T)(object)found[0];
+        }
+
+        public ToolStripItem FindItem(string toolStrip, string name)
+        {
+            return Find<ToolStrip>(toolStrip).Items[name];
+        }
+
+        /// <summary>
+        /// Brings the control's tab pages to the front, as a user does before using it.
+        /// </summary>
+        public void Show(Control control)
+        {
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+            {
+                TabPage page = parent as TabPage;
+                if (page != null)
+                {
+                    ((TabControl)page.Parent).SelectedTab = page;
+                }
+            }
+            Application.DoEvents();
+        }
+
+        public void Click(string button)
+        {
+            Button control = Find<Button>(button);
+            Show(control);
+            control.PerformClick();
+            Application.DoEvents();
+        }
+
+        public void Select(DataGridView grid, int col, int row)
+        {
+            Show(grid);
+            grid.CurrentCell = grid[col, row];
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Types text into a text cell and leaves it.
+        /// </summary>
+        public void Type(DataGridView grid, int col, int row, string text)
+        {
+            Select(grid, col, row);
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Picks an item of a combo box cell and leaves it.
+        /// </summary>
+        public void Pick(DataGridView grid, int col, int row, string item)
+        {
+            Select(grid, col, row);
+            grid.BeginEdit(false);
+            ((ComboBox)grid.EditingControl).SelectedItem = item;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Sets a check box cell as a click on it does, and leaves it.
+        /// </summary>
+        public void Check(DataGridView grid, int col, int row, bool value)
+        {
+            Select(grid, col, row);
+            IDataGridViewEditingCell cell = (IDataGridViewEditingCell)grid[col, row];
+            cell.EditingCellFormattedValue = value;
+            cell.EditingCellValueChanged = true;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks the point of the control with the real mouse and presses the key on the real
+        /// keyboard (xdotool), then lets the window handle them.
+        /// </summary>
+        public void PressKey(Control target, Point point, string key)
+        {
+            Point screen = target.PointToScreen(point);
+            XDoTool(String.Format("mousemove {0} {1} click 1", screen.X, screen.Y));
+            XDoTool("key " + key);
+        }
+
+        private static void XDoTool(string arguments)
+        {
+            using (Process tool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            {
+                tool.WaitForExit();
+            }
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 300)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        public FrFrame Frame(DataGridView grid, int row)
+        {
+            return (FrFrame)grid.Rows[row].Tag;
+        }
+    }
+}
