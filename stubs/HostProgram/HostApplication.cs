@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Vector.CANalyzer;
 using Vector.CANalyzer.Database;
 using Vector.CANalyzer.FlexRay;
+using Vector.SymbolSelection.Controls;
 
 namespace HostProgram
 {
@@ -91,7 +92,7 @@ namespace HostProgram
 
         public object GetSymbolSelectionDialog()
         {
-            return null;
+            return new SymbolSelectionDialog(mDatabase, this);
         }
 
         public void Log(string text)

@@ -25,7 +25,8 @@ namespace HostProgram
             Height = 820;
 
             mApp = new HostApplication();
-            SampleDatabase.Load(mApp);
+            SampleDatabase.Configure(mApp);
+            SampleDatabase.Load(mApp, SampleDatabase.FrameAndPduBased);
 
             mLog = new ListBox();
             mLog.Name = "log";
@@ -50,7 +51,13 @@ namespace HostProgram
             mHardware.Items.AddRange(new object[] { HardwareVN, HardwareFCC2, HardwareOther });
             mHardware.SelectedItem = HardwareVN;
             mHardware.SelectedIndexChanged += delegate { SetHardware((string)mHardware.SelectedItem); };
-            tools.Items.AddRange(new ToolStripItem[] { hex, online, new ToolStripLabel("Hardware:"), mHardware });
+            ToolStripComboBox databases = new ToolStripComboBox();
+            databases.DropDownStyle = ComboBoxStyle.DropDownList;
+            databases.Items.AddRange(new object[] { SampleDatabase.FrameAndPduBased, SampleDatabase.XmlSignals, SampleDatabase.None });
+            databases.SelectedIndex = 0;
+            databases.SelectedIndexChanged += delegate { LoadDatabases((string)databases.SelectedItem); };
+            tools.Items.AddRange(new ToolStripItem[] { hex, online, new ToolStripLabel("Hardware:"), mHardware,
+                new ToolStripLabel("Databases:"), databases });
 
             // The host creates the component, tells it the hardware, then shows its control.
             mPanel = new FramePanel(mApp);
@@ -94,6 +101,15 @@ namespace HostProgram
                 mPanel.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Changes the configuration's databases, which the host announces to its components.
+        /// </summary>
+        public void LoadDatabases(string kind)
+        {
+            SampleDatabase.Load(mApp, kind);
+            mApp.Log("Databases: " + kind);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

@@ -8,14 +8,35 @@ namespace HostProgram
 {
     public static class SampleDatabase
     {
-        public static void Load(HostApplication app)
+        public const string FrameAndPduBased = "Frame and PDU based";
+        public const string XmlSignals = "XML signals";
+        public const string None = "None";
+
+        /// <summary>
+        /// The two FlexRay networks with their cluster parameters.
+        /// </summary>
+        public static void Configure(HostApplication app)
         {
             app.Networks.Add("FlexRay1");
             app.Networks.Add("FlexRay2");
             app.Hardware.SetClusterParameter(1, Cluster(60, 16));
             app.Hardware.SetClusterParameter(2, Cluster(40, 32));
-            app.Databases.Databases.Add(new DatabaseAssignment("PowerTrain", 1, PowerTrain()));
-            app.Databases.Databases.Add(new DatabaseAssignment("Chassis", 2, Chassis()));
+        }
+
+        /// <summary>
+        /// Replaces the loaded databases: channel 1's frame based (or XML signal) database and
+        /// channel 2's PDU based one, or none.
+        /// </summary>
+        public static void Load(HostApplication app, string kind)
+        {
+            app.Databases.Databases.Clear();
+            if (kind != None)
+            {
+                FormatVersionType format = kind == XmlSignals ? FormatVersionType.ftXmlSignal : FormatVersionType.ftFibex2;
+                app.Databases.Databases.Add(new DatabaseAssignment("PowerTrain", 1, PowerTrain(format)));
+                app.Databases.Databases.Add(new DatabaseAssignment("Chassis", 2, Chassis()));
+            }
+            app.Databases.RaiseDatabaseChanged();
         }
 
         private static ClusterParameter Cluster(int numberStaticSlots, int payloadLengthStatic)
@@ -26,9 +47,9 @@ namespace HostProgram
             return parameter;
         }
 
-        private static DBDatabase PowerTrain()
+        private static DBDatabase PowerTrain(FormatVersionType format)
         {
-            DBDatabase database = new DBDatabase("PowerTrain", FormatVersionType.ftFibex2);
+            DBDatabase database = new DBDatabase("PowerTrain", format);
             FlexRayCluster cluster = database.Cluster;
 
             FlexRayFrame engine = cluster.AddFrame("EngineData", 5, 0, 1, FlexRayChannel.kAChannel, 16);

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using HostProgram;
 using Vector.CANalyzer.FlexRay.FramePanel;
+using Vector.SymbolSelection.Controls;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -148,6 +149,49 @@ namespace FramePanel.Tests
             while (watch.ElapsedMilliseconds < 300)
             {
                 Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// Clicks the Database button and, in the symbol selection dialog it opens, picks the
+        /// named messages and presses the dialog's buttons ("apply", "ok", "cancel") in turn; an
+        /// empty name clears the pick.
+        /// </summary>
+        public void ImportFromDatabase(string button, params string[] steps)
+        {
+            EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    SymbolSelectionDialog dialog = form as SymbolSelectionDialog;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        Application.Idle -= idle;
+                        UseDialog(dialog, steps);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += idle;
+            Click(button);
+        }
+
+        private static void UseDialog(SymbolSelectionDialog dialog, string[] steps)
+        {
+            ListView symbols = (ListView)dialog.Controls.Find("symbols", true)[0];
+            foreach (string step in steps)
+            {
+                Control[] buttons = dialog.Controls.Find(step, true);
+                if (buttons.Length == 1)
+                {
+                    ((Button)buttons[0]).PerformClick();
+                    continue;
+                }
+                foreach (ListViewItem row in symbols.Items)
+                {
+                    row.Selected = row.Text == step;
+                }
             }
         }
 
