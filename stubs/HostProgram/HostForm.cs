@@ -15,7 +15,6 @@ namespace HostProgram
         private HostApplication mApp;
         private FramePanel mPanel;
         private ListBox mLog;
-        private ToolStripComboBox mHardware;
 
         public HostForm()
         {
@@ -39,25 +38,14 @@ namespace HostProgram
             };
 
             ToolStrip tools = new ToolStrip();
-            ToolStripButton hex = new ToolStripButton("Hexadecimal");
-            hex.CheckOnClick = true;
-            hex.CheckedChanged += delegate { mApp.HexadecimalNumberDisplay = hex.Checked; };
-            ToolStripButton online = new ToolStripButton("Online");
-            online.CheckOnClick = true;
-            online.Checked = mApp.IsOnline;
-            online.CheckedChanged += delegate { mApp.IsOnline = online.Checked; };
-            mHardware = new ToolStripComboBox();
-            mHardware.DropDownStyle = ComboBoxStyle.DropDownList;
-            mHardware.Items.AddRange(new object[] { HardwareVN, HardwareFCC2, HardwareOther });
-            mHardware.SelectedItem = HardwareVN;
-            mHardware.SelectedIndexChanged += delegate { SetHardware((string)mHardware.SelectedItem); };
-            ToolStripComboBox databases = new ToolStripComboBox();
-            databases.DropDownStyle = ComboBoxStyle.DropDownList;
-            databases.Items.AddRange(new object[] { SampleDatabase.FrameAndPduBased, SampleDatabase.XmlSignals, SampleDatabase.None });
-            databases.SelectedIndex = 0;
-            databases.SelectedIndexChanged += delegate { LoadDatabases((string)databases.SelectedItem); };
-            tools.Items.AddRange(new ToolStripItem[] { hex, online, new ToolStripLabel("Hardware:"), mHardware,
-                new ToolStripLabel("Databases:"), databases });
+            AddCheck(tools, "Hexadecimal", false, delegate(bool on) { mApp.HexadecimalNumberDisplay = on; });
+            AddCheck(tools, "Online", mApp.IsOnline, delegate(bool on) { mApp.IsOnline = on; });
+            AddCheck(tools, "Activated", true, delegate(bool on) { mPanel.Activated = on; });
+            AddChoice(tools, "Hardware:", new[] { HardwareVN, HardwareFCC2, HardwareOther }, SetHardware);
+            AddChoice(tools, "Channels:", new[] { "2", "1", "3" }, delegate(string count) { SetChannelCount(int.Parse(count)); });
+            AddChoice(tools, "Databases:", new[] { SampleDatabase.FrameAndPduBased, SampleDatabase.XmlSignals, SampleDatabase.None }, LoadDatabases);
+            tools.Items.Add(new ToolStripButton("Start", null, delegate { StartMeasurement(); }));
+            tools.Items.Add(new ToolStripButton("Stop", null, delegate { StopMeasurement(); }));
 
             // The host creates the component, tells it the hardware, then shows its control.
             mPanel = new FramePanel(mApp);
@@ -79,14 +67,48 @@ namespace HostProgram
         /// </summary>
         public void SetHardware(string kind)
         {
-            if ((string)mHardware.SelectedItem != kind)
-            {
-                mHardware.SelectedItem = kind;
-                return;
-            }
             mPanel.VNHardware = kind == HardwareVN;
             mPanel.FCC2Hardware = kind == HardwareFCC2;
             mApp.Log("Hardware: " + kind);
+        }
+
+        /// <summary>
+        /// Changes the number of FlexRay channels of the configuration and tells the panel.
+        /// </summary>
+        public void SetChannelCount(int count)
+        {
+            SampleDatabase.SetChannelCount(mApp, count);
+            mPanel.OnFlexRayChannelNumberChanged();
+            mApp.Log("FlexRay channels: " + count);
+        }
+
+        /// <summary>
+        /// Measurement start as the host does it: InitMeasurement, then StartMeasurement.
+        /// </summary>
+        public void StartMeasurement()
+        {
+            mApp.Log("Measurement start");
+            mPanel.InitMeasurement();
+            mPanel.StartMeasurement();
+        }
+
+        /// <summary>
+        /// Measurement stop as the host does it: StopMeasurement, then EndMeasurement.
+        /// </summary>
+        public void StopMeasurement()
+        {
+            mPanel.StopMeasurement();
+            mPanel.EndMeasurement();
+            mApp.Log("Measurement stop");
+        }
+
+        /// <summary>
+        /// Changes the configuration's databases, which the host announces to its components.
+        /// </summary>
+        public void LoadDatabases(string kind)
+        {
+            SampleDatabase.Load(mApp, kind);
+            mApp.Log("Databases: " + kind);
         }
 
         /// <summary>
@@ -103,15 +125,6 @@ namespace HostProgram
             base.Dispose(disposing);
         }
 
-        /// <summary>
-        /// Changes the configuration's databases, which the host announces to its components.
-        /// </summary>
-        public void LoadDatabases(string kind)
-        {
-            SampleDatabase.Load(mApp, kind);
-            mApp.Log("Databases: " + kind);
-        }
-
         protected override void OnKeyDown(KeyEventArgs e)
         {
             // F1 in the component's window is the host's help request to the component.
@@ -120,6 +133,26 @@ namespace HostProgram
                 e.Handled = mPanel.HelpRequested();
             }
             base.OnKeyDown(e);
+        }
+
+        private static void AddCheck(ToolStrip tools, string text, bool on, Action<bool> changed)
+        {
+            ToolStripButton button = new ToolStripButton(text);
+            button.CheckOnClick = true;
+            button.Checked = on;
+            button.CheckedChanged += delegate { changed(button.Checked); };
+            tools.Items.Add(button);
+        }
+
+        private static void AddChoice(ToolStrip tools, string label, string[] choices, Action<string> changed)
+        {
+            ToolStripComboBox combo = new ToolStripComboBox();
+            combo.DropDownStyle = ComboBoxStyle.DropDownList;
+            combo.Items.AddRange(choices);
+            combo.SelectedIndex = 0;
+            combo.SelectedIndexChanged += delegate { changed((string)combo.SelectedItem); };
+            tools.Items.Add(new ToolStripLabel(label));
+            tools.Items.Add(combo);
         }
 
         [STAThread]

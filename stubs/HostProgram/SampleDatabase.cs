@@ -13,14 +13,26 @@ namespace HostProgram
         public const string None = "None";
 
         /// <summary>
-        /// The two FlexRay networks with their cluster parameters.
+        /// The cluster parameters of the three FlexRay channels, of which two are configured.
         /// </summary>
         public static void Configure(HostApplication app)
         {
-            app.Networks.Add("FlexRay1");
-            app.Networks.Add("FlexRay2");
             app.Hardware.SetClusterParameter(1, Cluster(60, 16));
             app.Hardware.SetClusterParameter(2, Cluster(40, 32));
+            app.Hardware.SetClusterParameter(3, Cluster(80, 8));
+            SetChannelCount(app, 2);
+        }
+
+        /// <summary>
+        /// Configures the first count of the networks FlexRay1 to FlexRay3.
+        /// </summary>
+        public static void SetChannelCount(HostApplication app, int count)
+        {
+            app.Networks.Clear();
+            for (int channel = 1; channel <= count; channel++)
+            {
+                app.Networks.Add("FlexRay" + channel);
+            }
         }
 
         /// <summary>
@@ -61,6 +73,12 @@ namespace HostProgram
             brake.AddSignal(new Signal("BrakePressure", 12, false, 0, new LinearEncoding(0.1, 0, "bar")), 4);
             brake.AddSignal(new Signal("WheelTorque", 16, true, 0, new LinearEncoding(1, 0, "Nm")), 16);
 
+            // sent in three slots of every cycle (in-cycle repetition)
+            FlexRayFrame wheels = cluster.AddFrame("WheelSpeeds", 20, 0, 1, FlexRayChannel.kAChannel, 16);
+            wheels.AddTiming(21, 0, 1);
+            wheels.AddTiming(22, 0, 1);
+            wheels.AddSignal(new Signal("WheelSpeedFrontLeft", 16, false, 0, new LinearEncoding(0.01, 0, "km/h")), 0);
+
             FlexRayFrame diagnosis = cluster.AddFrame("Diagnosis", 80, 0, 1, FlexRayChannel.kAChannel, 8);
             diagnosis.AddSignal(new Signal("DiagService", 8, false, 0), 0);
             diagnosis.AddSignal(new Signal("DiagCounter", 8, false, 0, new LinearEncoding(1, 0, "")), 8);
@@ -69,7 +87,7 @@ namespace HostProgram
             media.AddSignal(new Signal("Volume", 8, true, 0, new LinearEncoding(0.5, 0, "dB")), 0);
 
             cluster.AddNode("EngineECU", 5, FlexRayKeySlotUsage.kStartupSyncNodeFrameId, engine, diagnosis);
-            cluster.AddNode("BrakeECU", 0, FlexRayKeySlotUsage.kNone, brake, media);
+            cluster.AddNode("BrakeECU", 0, FlexRayKeySlotUsage.kNone, brake, wheels, media);
             return database;
         }
 

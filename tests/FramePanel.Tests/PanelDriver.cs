@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using HostProgram;
@@ -150,6 +151,23 @@ namespace FramePanel.Tests
             {
                 Application.DoEvents();
             }
+        }
+
+        /// <summary>
+        /// Clicks the action cell of the row with the mouse: on its left half (button 0) or its
+        /// right half (button 1).
+        /// </summary>
+        public void ClickAction(DataGridView grid, int row, int button)
+        {
+            Show(grid);
+            grid.Refresh();
+            Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+            MouseEventArgs mouse = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width * (1 + 2 * button) / 4, cell.Y + cell.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { mouse });
+            }
+            Application.DoEvents();
         }
 
         /// <summary>

@@ -1310,7 +1310,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 // With VN hardware during measurement, the delete button follows the selected row
                 // with the same on-bus/sync/ignored rule as DeleteRow.
-                if (mProvider.IsVNHardware() && mProvider.IsMeasurementStarted() && mProvider.IsBlockEnabled())
+                if (mProvider.IsVNHardware() && mProvider.IsMeasurementStarted() && mProvider.IsBlockEnabled() && (mGrid.SelectedRows.Count > 0))
 		        {
 		            if ((!IsFrameOnBus(mGrid.SelectedRows[0]) && !GetSync(mGrid.SelectedRows[0].Index)) || IsFrameIgnored(mGrid.SelectedRows[0]))
 		            {
