@@ -95,6 +95,14 @@ namespace HostProgram
             return new SymbolSelectionDialog(mDatabase, this);
         }
 
+        public void RaiseConfigurationOpened()
+        {
+            if (ConfigurationOpened != null)
+            {
+                ConfigurationOpened(this, EventArgs.Empty);
+            }
+        }
+
         public void Log(string text)
         {
             if (Logged != null)

@@ -1,8 +1,10 @@
 // Stand-in host program window: shows the frame panel as the host application shows a plug-in
 // component, with the host's settings that the panel depends on and a log of what the panel asks.
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Vector.CANalyzer.FlexRay.FramePanel;
+using Vector.CANalyzer.Serialization;
 
 namespace HostProgram
 {
@@ -15,12 +17,14 @@ namespace HostProgram
         private HostApplication mApp;
         private FramePanel mPanel;
         private ListBox mLog;
+        private string mHardwareKind = HardwareVN;
+        private bool mActivated = true;
 
         public HostForm()
         {
             Text = "Host application: FlexRay frame panel";
             KeyPreview = true;
-            Width = 1000;
+            Width = 1180;
             Height = 820;
 
             mApp = new HostApplication();
@@ -40,22 +44,20 @@ namespace HostProgram
             ToolStrip tools = new ToolStrip();
             AddCheck(tools, "Hexadecimal", false, delegate(bool on) { mApp.HexadecimalNumberDisplay = on; });
             AddCheck(tools, "Online", mApp.IsOnline, delegate(bool on) { mApp.IsOnline = on; });
-            AddCheck(tools, "Activated", true, delegate(bool on) { mPanel.Activated = on; });
+            AddCheck(tools, "Activated", true, delegate(bool on) { mActivated = on; mPanel.Activated = on; });
             AddChoice(tools, "Hardware:", new[] { HardwareVN, HardwareFCC2, HardwareOther }, SetHardware);
             AddChoice(tools, "Channels:", new[] { "2", "1", "3" }, delegate(string count) { SetChannelCount(int.Parse(count)); });
             AddChoice(tools, "Databases:", new[] { SampleDatabase.FrameAndPduBased, SampleDatabase.XmlSignals, SampleDatabase.None }, LoadDatabases);
             tools.Items.Add(new ToolStripButton("Start", null, delegate { StartMeasurement(); }));
             tools.Items.Add(new ToolStripButton("Stop", null, delegate { StopMeasurement(); }));
+            tools.Items.Add(new ToolStripButton("Save...", null, delegate { AskFile(new SaveFileDialog(), SaveConfiguration); }));
+            tools.Items.Add(new ToolStripButton("Open...", null, delegate { AskFile(new OpenFileDialog(), OpenConfiguration); }));
 
-            // The host creates the component, tells it the hardware, then shows its control.
-            mPanel = new FramePanel(mApp);
-            SetHardware(HardwareVN);
-            Control control = mPanel.Control;
-            control.Dock = DockStyle.Fill;
-
-            Controls.Add(control);
             Controls.Add(mLog);
             Controls.Add(tools);
+            // The host creates the component, then shows it.
+            mPanel = new FramePanel(mApp);
+            ShowPanel();
         }
 
         public HostApplication Application { get { return mApp; } }
@@ -67,6 +69,7 @@ namespace HostProgram
         /// </summary>
         public void SetHardware(string kind)
         {
+            mHardwareKind = kind;
             mPanel.VNHardware = kind == HardwareVN;
             mPanel.FCC2Hardware = kind == HardwareFCC2;
             mApp.Log("Hardware: " + kind);
@@ -100,6 +103,56 @@ namespace HostProgram
             mPanel.StopMeasurement();
             mPanel.EndMeasurement();
             mApp.Log("Measurement stop");
+        }
+
+        public void SaveConfiguration(string path)
+        {
+            using (FileStream file = File.Create(path))
+            {
+                new ConfigurationSerializer(mApp).Save(file, mPanel);
+            }
+            mApp.Log("Configuration saved: " + path);
+        }
+
+        /// <summary>
+        /// Reads the component from the file, shows it in place of the current one, then announces
+        /// the opened configuration.
+        /// </summary>
+        public void OpenConfiguration(string path)
+        {
+            FramePanel opened;
+            using (FileStream file = File.OpenRead(path))
+            {
+                opened = (FramePanel)new ConfigurationSerializer(mApp).Open(file);
+            }
+            Controls.Remove(mPanel.Control);
+            mPanel.Dispose();
+            mPanel = opened;
+            ShowPanel();
+            mApp.RaiseConfigurationOpened();
+            mApp.Log("Configuration opened: " + path);
+        }
+
+        /// <summary>
+        /// Tells the component the hardware and its activation, then shows its control.
+        /// </summary>
+        private void ShowPanel()
+        {
+            SetHardware(mHardwareKind);
+            mPanel.Activated = mActivated;
+            Control control = mPanel.Control;
+            control.Dock = DockStyle.Fill;
+            Controls.Add(control);
+            Controls.SetChildIndex(control, 0);
+        }
+
+        private static void AskFile(FileDialog dialog, Action<string> use)
+        {
+            dialog.Filter = "Configuration (*.cfg)|*.cfg";
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                use(dialog.FileName);
+            }
         }
 
         /// <summary>
