@@ -102,12 +102,19 @@ namespace Vector.CANalyzer.DataExchange
         }
 
         /// <summary>
-        /// Starts a drag of the list from the application's active window; returns when the drag
-        /// ends.
+        /// Starts a drag of the list from the application's shown window that has the focus (or
+        /// else its first shown window); returns when the drag ends.
         /// </summary>
         public static DragDropEffects DragDataList(IExchangeDataList list)
         {
-            Form source = Form.ActiveForm;
+            Form source = null;
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.Visible && (source == null || form.ContainsFocus))
+                {
+                    source = form;
+                }
+            }
             if (source == null)
             {
                 return DragDropEffects.None;

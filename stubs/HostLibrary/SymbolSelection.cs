@@ -1,12 +1,64 @@
-// Stand-in for the host's symbol selection dialog (a host part): a modal dialog that lists the
-// frames of the application's databases, from which the user picks messages. Apply hands the
-// current pick on without closing; OK closes with it.
+// Stand-in for the host's message symbols and symbol selection dialog (host parts): the frames of
+// the application's databases as symbols, and a modal dialog that lists them, from which the user
+// picks messages. Apply hands the current pick on without closing; OK closes with it.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Vector.CANalyzer;
 using Vector.CANalyzer.Database;
 using Vector.COMdbLib;
+
+namespace Vector.CANalyzer
+{
+    /// <summary>
+    /// The application's FlexRay messages as symbols. A message's ID is its frame's timing packed
+    /// into 32 bits: slot in bits 0-15, base cycle in 16-21, channels in 22-23 (A = 2, B = 1,
+    /// AB = 3) and repetition in 24-31.
+    /// </summary>
+    public static class MessageSymbols
+    {
+        /// <summary>
+        /// Every frame of the loaded databases, with the network of the database's channel.
+        /// </summary>
+        public static List<SymbolSelectionItem> All(IDatabase database, IConfiguration configuration)
+        {
+            List<SymbolSelectionItem> items = new List<SymbolSelectionItem>();
+            foreach (DatabaseAssignment assignment in database.Databases)
+            {
+                string network = configuration.GetNetworkName(new ApplicationChannel(assignment.ChannelNumber, BusType.BUS_FLEXRAY));
+                foreach (IFlexRayFrame frame in assignment.Database.Cluster.FlexRayFrames)
+                {
+                    SymbolSelectionItem item = new SymbolSelectionItem();
+                    item.ItemType = SymbolItemType.Message;
+                    item.BusType = BusType.FlexRay;
+                    item.DatabaseName = assignment.Name;
+                    item.NetworkName = network;
+                    item.MessageName = frame.Name;
+                    item.NodeName = frame.TxFlexRayNodes.Count > 0 ? frame.TxFlexRayNodes[0].Name : "";
+                    item.ID = PackTiming(frame.SlotID, frame.BaseCycle, frame.CycleRepetition, frame.ChannelMask);
+                    items.Add(item);
+                }
+            }
+            return items;
+        }
+
+        public static int PackTiming(int slotId, int baseCycle, int cycleRepetition, FlexRayChannel channelMask)
+        {
+            uint channels = 0;
+            if (channelMask == FlexRayChannel.kAChannel) channels = 2;
+            else if (channelMask == FlexRayChannel.kBChannel) channels = 1;
+            else if (channelMask == FlexRayChannel.kABChannel) channels = 3;
+            return (int)(((uint)slotId & 0xFFFF) | (((uint)baseCycle & 0x3F) << 16) | (channels << 22) | (((uint)cycleRepetition & 0xFF) << 24));
+        }
+
+        public static string DescribeTiming(int id)
+        {
+            string[] channels = { "none", "B", "A", "AB" };
+            return String.Format("slot {0}, base cycle {1}, repetition {2}, channels {3}",
+                id & 0xFFFF, (id >> 16) & 0x3F, (id >> 24) & 0xFF, channels[(id >> 22) & 3]);
+        }
+    }
+}
 
 namespace Vector.SymbolSelection.Controls
 {
@@ -50,28 +102,16 @@ namespace Vector.SymbolSelection.Controls
             mSymbols.View = View.Details;
             mSymbols.FullRowSelect = true;
             mSymbols.HideSelection = false;
-            foreach (string column in new[] { "Message", "Slot", "Base cycle", "Repetition", "Channels", "Node", "Network", "Database" })
+            foreach (string column in new[] { "Message", "Node", "Network", "Database", "Timing" })
             {
-                mSymbols.Columns.Add(column, 75);
+                mSymbols.Columns.Add(column, column == "Timing" ? 250 : 90);
             }
-            foreach (DatabaseAssignment assignment in database.Databases)
+            foreach (SymbolSelectionItem item in MessageSymbols.All(database, configuration))
             {
-                string network = configuration.GetNetworkName(new ApplicationChannel(assignment.ChannelNumber, BusType.BUS_FLEXRAY));
-                foreach (IFlexRayFrame frame in assignment.Database.Cluster.FlexRayFrames)
-                {
-                    SymbolSelectionItem item = new SymbolSelectionItem();
-                    item.ItemType = SymbolItemType.Message;
-                    item.BusType = BusType.FlexRay;
-                    item.DatabaseName = assignment.Name;
-                    item.NetworkName = network;
-                    item.MessageName = frame.Name;
-                    item.NodeName = frame.TxFlexRayNodes.Count > 0 ? frame.TxFlexRayNodes[0].Name : "";
-                    item.ID = PackTiming(frame);
-                    ListViewItem row = new ListViewItem(new[] { frame.Name, frame.SlotID.ToString(), frame.BaseCycle.ToString(),
-                        frame.CycleRepetition.ToString(), frame.ChannelMask.ToString().Replace("k", "").Replace("Channel", ""), item.NodeName, network, assignment.Name });
-                    row.Tag = item;
-                    mSymbols.Items.Add(row);
-                }
+                ListViewItem row = new ListViewItem(new[] { item.MessageName, item.NodeName, item.NetworkName, item.DatabaseName,
+                    MessageSymbols.DescribeTiming(item.ID) });
+                row.Tag = item;
+                mSymbols.Items.Add(row);
             }
 
             FlowLayoutPanel buttons = new FlowLayoutPanel();
@@ -104,20 +144,6 @@ namespace Vector.SymbolSelection.Controls
                 }
                 return items;
             }
-        }
-
-        /// <summary>
-        /// The frame's timing packed into a symbol ID: slot in bits 0-15, base cycle in 16-21,
-        /// channels in 22-23 (A = 2, B = 1, AB = 3) and repetition in 24-31.
-        /// </summary>
-        public static int PackTiming(IFlexRayFrame frame)
-        {
-            uint channels = 0;
-            if (frame.ChannelMask == FlexRayChannel.kAChannel) channels = 2;
-            else if (frame.ChannelMask == FlexRayChannel.kBChannel) channels = 1;
-            else if (frame.ChannelMask == FlexRayChannel.kABChannel) channels = 3;
-            return (int)(((uint)frame.SlotID & 0xFFFF) | (((uint)frame.BaseCycle & 0x3F) << 16) |
-                (channels << 22) | (((uint)frame.CycleRepetition & 0xFF) << 24));
         }
 
         protected override void OnLoad(EventArgs e)

@@ -17,6 +17,7 @@ namespace HostProgram
         private HostApplication mApp;
         private FramePanel mPanel;
         private ListBox mLog;
+        private SymbolWindow mSymbols;
         private string mHardwareKind = HardwareVN;
         private bool mActivated = true;
 
@@ -24,7 +25,7 @@ namespace HostProgram
         {
             Text = "Host application: FlexRay frame panel";
             KeyPreview = true;
-            Width = 1180;
+            Width = 1300;
             Height = 820;
 
             mApp = new HostApplication();
@@ -53,6 +54,11 @@ namespace HostProgram
             tools.Items.Add(new ToolStripButton("Save...", null, delegate { AskFile(new SaveFileDialog(), SaveConfiguration); }));
             tools.Items.Add(new ToolStripButton("Open...", null, delegate { AskFile(new OpenFileDialog(), OpenConfiguration); }));
 
+            mSymbols = new SymbolWindow(mApp);
+            mSymbols.Dock = DockStyle.Right;
+            mSymbols.Width = 250;
+
+            Controls.Add(mSymbols);
             Controls.Add(mLog);
             Controls.Add(tools);
             // The host creates the component, then shows it.
@@ -63,6 +69,7 @@ namespace HostProgram
         public HostApplication Application { get { return mApp; } }
         public FramePanel Panel { get { return mPanel; } }
         public ListBox Log { get { return mLog; } }
+        public SymbolWindow Symbols { get { return mSymbols; } }
 
         /// <summary>
         /// Tells the panel which FlexRay hardware the configuration uses.
@@ -81,6 +88,7 @@ namespace HostProgram
         public void SetChannelCount(int count)
         {
             SampleDatabase.SetChannelCount(mApp, count);
+            mSymbols.Refill();
             mPanel.OnFlexRayChannelNumberChanged();
             mApp.Log("FlexRay channels: " + count);
         }
@@ -161,6 +169,7 @@ namespace HostProgram
         public void LoadDatabases(string kind)
         {
             SampleDatabase.Load(mApp, kind);
+            mSymbols.Refill();
             mApp.Log("Databases: " + kind);
         }
 

@@ -21,6 +21,8 @@ namespace FramePanel.Tests
         public PanelDriver()
         {
             Form = new HostForm();
+            Form.StartPosition = FormStartPosition.Manual;
+            Form.Location = new Point(20, 20);
             Form.Show();
             Application.DoEvents();
         }
@@ -140,11 +142,33 @@ namespace FramePanel.Tests
             XDoTool("key " + key);
         }
 
+        /// <summary>
+        /// Drags with the real mouse from a point of one control to a point of another.
+        /// </summary>
+        public void Drag(Control from, Point start, Control to, Point end)
+        {
+            Point a = from.PointToScreen(start);
+            Point b = to.PointToScreen(end);
+            string moves = String.Format("mousemove {0} {1} mousedown 1 sleep 0.3 mousemove {2} {3} sleep 0.3", a.X, a.Y, a.X + 10, a.Y + 5);
+            for (int step = 1; step <= 8; step++)
+            {
+                moves += String.Format(" mousemove {0} {1} sleep 0.2", a.X + (b.X - a.X) * step / 8, a.Y + (b.Y - a.Y) * step / 8);
+            }
+            XDoTool(moves + " sleep 0.5 mouseup 1");
+
+        }
+
+        /// <summary>
+        /// Runs xdotool while the window goes on handling events, and a little after it ends.
+        /// </summary>
         private static void XDoTool(string arguments)
         {
             using (Process tool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
             {
-                tool.WaitForExit();
+                while (!tool.HasExited)
+                {
+                    Application.DoEvents();
+                }
             }
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < 300)
