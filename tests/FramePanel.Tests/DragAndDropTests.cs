@@ -130,7 +130,7 @@ namespace FramePanel.Tests
 
                 Rectangle bare = grid.GetCellDisplayRectangle(1, 1, false);
                 driver.Drag(grid, new Point(bare.X + 20, bare.Y + 5), dropped, new Point(20, 20));
-                Assert.Equal(1, dropped.Items.Count);
+                Assert.Single(dropped.Items);
 
                 driver.Drag(grid, new Point(engine.X + 20, engine.Y + 5), grid, new Point(300, 150));
                 Assert.Equal(2, grid.RowCount);
