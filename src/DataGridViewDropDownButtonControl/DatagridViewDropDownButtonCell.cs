@@ -135,7 +135,8 @@ namespace DataGridViewDropDownButtonControl
             // A disabled cell swallows clicks without raising any event.
             if (!Enabled) return;
 
-            if (!ShowDropDownMenu) // if the DropDown menu is disabled the click should be treated as a normal button click
+            // if the DropDown menu is disabled, or no mouse press came first (Space key), the click should be treated as a normal button click
+            if (!ShowDropDownMenu || mLastMouseDown == null)
             {
                 base.OnClick(e);
                 // Raised after the base handling, with this cell as the sender.
@@ -143,7 +144,6 @@ namespace DataGridViewDropDownButtonControl
                 return;
             }
 
-            // Relies on OnMouseDown having run first; otherwise mLastMouseDown is null.
             if (mLastMouseDown.Button == MouseButtons.Right) // right = context menu, left = drop down menu
                 return;
 
@@ -294,10 +294,9 @@ namespace DataGridViewDropDownButtonControl
             }
         }
 
-        private void PaintDropDownStyle(Graphics graphics )
+        private void PaintDropDownStyle(Graphics graphics, Rectangle r)
         {
             Graphics g = graphics; 
-            Rectangle r = DataGridView.GetCellDisplayRectangle(this.ColumnIndex, this.RowIndex, false);
             // The arrow area is the right 15 percent of the cell; for a width of 100 that is X
             // plus 85, 15 wide.
             int x = (int) (r.X + r.Width * 0.85);
@@ -349,9 +348,9 @@ namespace DataGridViewDropDownButtonControl
                 ButtonArea.Height -= ButtonAdjustment.Height;
                 ButtonArea.Width -= ButtonAdjustment.Width;
                 ButtonRenderer.DrawButton(graphics, ButtonArea, PushButtonState.Disabled);
-                if (this.FormattedValue is String)
+                if (formattedValue is String)
                     TextRenderer.DrawText(graphics, 
-                        (string)this.FormattedValue,
+                        (string)formattedValue,
                         this.DataGridView.Font, 
                         ButtonArea, 
                         SystemColors.GrayText);
@@ -360,7 +359,7 @@ namespace DataGridViewDropDownButtonControl
             {
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
                 if (ShowDropDownMenu)
-                    PaintDropDownStyle(graphics);
+                    PaintDropDownStyle(graphics, cellBounds);
             }
         }
     }

@@ -18,6 +18,12 @@ namespace DropDownButtonControl.Tests
             OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
+        public void PressSpace()
+        {
+            OnKeyDown(new KeyEventArgs(Keys.Space));
+            OnKeyUp(new KeyEventArgs(Keys.Space));
+        }
+
         public void Release(Point p)
         {
             OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
@@ -119,6 +125,11 @@ namespace DropDownButtonControl.Tests
         [Fact]
         public void ButtonPartRaisesButtonClickedUnlessTheCellIsDisabled()
         {
+            mGrid.CurrentCell = mGrid[0, 1];
+            mGrid.PressSpace();
+            Assert.Contains("button row 1", mEvents);
+            mEvents.Clear();
+
             Click(ButtonPart(0));
             Assert.Equal(new[] { "button row 0" }, mEvents);
             Assert.False(Cell(0).ContextMenuStrip.Visible);
