@@ -48,6 +48,12 @@ namespace FramePanel.Tests
                 driver.ImportFromDatabase("btnDatabaseStatic", "EngineData", "apply", "ChassisStatus", "ok");
                 Assert.Equal(2, grid.RowCount);
                 Assert.Equal("ChassisStatus", driver.Frame(grid, 1).Name);
+
+                // a refused sync frame picked last does not hide the frame added before it
+                int modified = driver.Log.FindAll(line => line == "Configuration modified").Count;
+                driver.ImportFromDatabase("btnDatabaseStatic", "WheelSpeeds,ChassisFrame", "ok");
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal(modified + 1, driver.Log.FindAll(line => line == "Configuration modified").Count);
             }
         }
 

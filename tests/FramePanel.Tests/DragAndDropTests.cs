@@ -39,17 +39,33 @@ namespace FramePanel.Tests
         /// </summary>
         private static void DropUnknown(DataGridView grid, string network, int slot, int baseCycle, int repetition, FlexRayChannel channels)
         {
-            ExchangeDataList list = (ExchangeDataList)DataExchangeFactory.CreateExchangeDataList();
-            list.AddSymbolicData(new SymbolSelectionItem
+            Drop(grid, Symbol("Imported", network, "Unknown", "", slot, baseCycle, repetition, channels));
+        }
+
+        private static SymbolSelectionItem Symbol(string database, string network, string message, string node, int slot, int baseCycle, int repetition, FlexRayChannel channels)
+        {
+            return new SymbolSelectionItem
             {
                 ItemType = SymbolItemType.Message,
                 BusType = BusType.FlexRay,
-                DatabaseName = "Imported",
+                DatabaseName = database,
                 NetworkName = network,
-                MessageName = "Unknown",
-                NodeName = "",
+                MessageName = message,
+                NodeName = node,
                 ID = MessageSymbols.PackTiming(slot, baseCycle, repetition, channels)
-            }, null);
+            };
+        }
+
+        /// <summary>
+        /// Drops the messages onto the grid in one drag, as another window of the host offers them.
+        /// </summary>
+        private static void Drop(DataGridView grid, params SymbolSelectionItem[] symbols)
+        {
+            ExchangeDataList list = (ExchangeDataList)DataExchangeFactory.CreateExchangeDataList();
+            foreach (SymbolSelectionItem symbol in symbols)
+            {
+                list.AddSymbolicData(symbol, null);
+            }
             DataObject data = new DataObject(typeof(ExchangeDataList).FullName, list);
             DragEventArgs drag = new DragEventArgs(data, 0, 300, 100, DragDropEffects.Copy, DragDropEffects.None);
             Raise(grid, "OnDragEnter", drag);
@@ -87,6 +103,16 @@ namespace FramePanel.Tests
                 Assert.Equal(new uint[] { 12, 1, 4, 2, 2, 32 }, new[] { bare.FrameID, bare.CycleOffset, bare.CycleRepetition, bare.Cluster, bare.ChannelMask, bare.PayloadLength });
                 Assert.Equal("", grid[1, 1].Value);
                 Assert.Equal(new object[] { engine, bare }, driver.Panel.StaticFrames.ToArray());
+
+                // during a VN measurement a refused sync frame dropped last does not hide the
+                // frame dropped before it
+                driver.Panel.InitMeasurement();
+                driver.Panel.StartMeasurement();
+                int modified = driver.Log.FindAll(line => line == "Configuration modified").Count;
+                Drop(grid, Symbol("Chassis", "FlexRay2", "ChassisStatus", "ChassisECU", 11, 0, 2, FlexRayChannel.kAChannel),
+                    Symbol("PowerTrain", "FlexRay1", "EngineData", "EngineECU", 5, 0, 1, FlexRayChannel.kAChannel));
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal(modified + 1, driver.Log.FindAll(line => line == "Configuration modified").Count);
             }
         }
 
@@ -108,6 +134,9 @@ namespace FramePanel.Tests
                 DropUnknown(grid, "FlexRay1", 61, 0, 2, FlexRayChannel.kABChannel);
                 FrFrame bare = driver.Frame(grid, 1);
                 Assert.Equal(new uint[] { 61, 0, 2, 1, 3, 0 }, new[] { bare.FrameID, bare.CycleOffset, bare.CycleRepetition, bare.Cluster, bare.ChannelMask, bare.PayloadLength });
+                Assert.Equal("AB", grid[6, 1].Value);
+                driver.Type(grid, 2, 1, "62");
+                Assert.Equal(3u, bare.ChannelMask);
                 DropUnknown(grid, "FlexRay1", 60, 0, 2, FlexRayChannel.kABChannel);
                 Assert.Equal(2, grid.RowCount);
             }

@@ -142,6 +142,15 @@ namespace FramePanel.Tests
                 driver.Select(grid, 2, 1);
                 driver.Click("btnDeleteRowDynamic");
                 Assert.Equal(new object[] { frame }, driver.Panel.DynamicFrames.ToArray());
+
+                // with two rows selected, the row that is deleted is the frame that is removed
+                driver.Click("btnAddRowDynamic");
+                driver.Click("btnAddRowDynamic");
+                driver.Select(grid, 2, 1);
+                grid.Rows[2].Selected = true;
+                driver.Click("btnDeleteRowDynamic");
+                Assert.Equal(2, grid.RowCount);
+                Assert.Equal(new[] { driver.Frame(grid, 0), driver.Frame(grid, 1) }, driver.Panel.DynamicFrames.ToArray());
             }
         }
 

@@ -65,8 +65,14 @@ namespace FramePanel.Tests
         {
             using (PanelDriver driver = Configured(HostForm.HardwareOther))
             {
+                // the new dynamic row: Diagnosis's slot and timing in the other cluster, with a
+                // larger maximum that stays with it
+                DataGridView dynamic = driver.DynamicGrid;
+                driver.Type(dynamic, 2, 1, "80");
+                driver.Pick(dynamic, 5, 1, "2");
+                driver.Type(dynamic, 11, 1, "20");
                 driver.Form.StartMeasurement();
-                Assert.Equal(new[] { "Register 5 16", "Send 5 16", "Register 7 16", "Send 7 16", "Register 11 32", "Register 80 8", "Send 80 8" }, Calls(driver));
+                Assert.Equal(new[] { "Register 5 16", "Send 5 16", "Register 7 16", "Send 7 16", "Register 11 32", "Register 80 8", "Send 80 8", "Register 80 20", "Send 80 0" }, Calls(driver));
             }
         }
 

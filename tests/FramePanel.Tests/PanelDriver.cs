@@ -196,8 +196,8 @@ namespace FramePanel.Tests
 
         /// <summary>
         /// Clicks the Database button and, in the symbol selection dialog it opens, picks the
-        /// named messages and presses the dialog's buttons ("apply", "ok", "cancel") in turn; an
-        /// empty name clears the pick.
+        /// named messages (several split by commas) and presses the dialog's buttons ("apply",
+        /// "ok", "cancel") in turn; an empty name clears the pick.
         /// </summary>
         public void ImportFromDatabase(string button, params string[] steps)
         {
@@ -232,7 +232,7 @@ namespace FramePanel.Tests
                 }
                 foreach (ListViewItem row in symbols.Items)
                 {
-                    row.Selected = row.Text == step;
+                    row.Selected = Array.IndexOf(step.Split(','), row.Text) >= 0;
                 }
             }
         }

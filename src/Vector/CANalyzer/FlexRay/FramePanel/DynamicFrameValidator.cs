@@ -280,15 +280,16 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							foreach (System.Collections.Generic.KeyValuePair<uint,System.Collections.Generic.IList<uint>> kvp in dupMap)
 							{
 								// Matches on slot lists containing the frame ID; among matching
-								// frames the largest PayloadLengthMax is copied to the registered
-								// frame, which changes the frame object in frameList as well.
+								// frames of the same cluster the largest PayloadLengthMax is copied
+								// to the registered frame, which changes the frame object in
+								// frameList as well.
 								if (kvp.Value.Contains(frame1.FrameID))
 								{
 									FrFrame frame3 = (FrFrame)frameList[(int)kvp.Key];						
 
 									if ((frame3 != null) && ((frame3.FrameID == frame1.FrameID) &&
 										(frame3.CycleOffset == frame1.CycleOffset) && (frame3.CycleRepetition == frame1.CycleRepetition) &&
-										(frame3.ChannelMask == frame1.ChannelMask)) && (frame1.PayloadLengthMax < frame3.PayloadLengthMax))
+										(frame3.ChannelMask == frame1.ChannelMask)) && (frame3.Cluster == frame1.Cluster) && (frame1.PayloadLengthMax < frame3.PayloadLengthMax))
 									{
 										frame1.PayloadLengthMax = frame3.PayloadLengthMax;
 									}

@@ -129,8 +129,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                                                     if (frame.Valid == true)
                                                     {
                                                         if (frame.Sync != dupFrame.Sync ||
-                                                            frame.Startup != dupFrame.Startup ||
-                                                            frame.InhibitLeadingColdstart != dupFrame.InhibitLeadingColdstart)
+                                                            frame.Startup != dupFrame.Startup)
                                                         {
                                                             frame.Valid = false;
                                                             if (frame.ErrorText.Length == 0) frame.ErrorText = Strings.STR_ERROR_FRAMEFLAGS;

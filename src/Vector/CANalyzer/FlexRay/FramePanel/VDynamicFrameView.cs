@@ -362,9 +362,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     FrFrame Frame = mGrid.Rows[iSelRow].Tag as FrFrame;
                     mProvider.DynamicFrames.Remove(Frame);
                     mProvider.SetModified();
-                    // Removes the row of the first selected cell, which is not necessarily the
-                    // first selected row read above.
-                    mGrid.Rows.RemoveAt(mGrid.SelectedCells[0].RowIndex);
+                    mGrid.Rows.RemoveAt(iSelRow);
                     // refresh the Framepanel (do not create frame objects...)
                     Refresh();
                 }
@@ -764,15 +762,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 mGrid.Rows[row].Cells[3].Value = theFrame.CycleOffset.ToString();
                 mGrid.Rows[row].Cells[4].Value = theFrame.CycleRepetition.ToString();
                 mGrid.Rows[row].Cells[5].Value = theFrame.Cluster.ToString();
-                // Channel mask 3 (A and B) is shown as "A" in the mask column instead of the
-                // mask's own text.
+                // Channel mask 3 (A and B) is shown as "AB" in the mask column.
                 if (theFrame.ChannelMask != 3)
                 {
                     mGrid.Rows[row].Cells[6].Value = theFrame.ChannelMaskString.ToString();  
                 }
                 else
                 {
-                    mGrid.Rows[row].Cells[6].Value = "A";  
+                    mGrid.Rows[row].Cells[6].Value = "AB";  
                 }
                 mGrid.Rows[row].Cells[7].Value = theFrame.PayloadPreamble;
                 mGrid.Rows[row].Cells[9].Value = theFrame.InitialUpdate;

@@ -62,7 +62,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
             else
             {
-                grid[iColumnIndex, iRowIndex].Value = iDezValue.ToString();
+                grid[iColumnIndex, iRowIndex].Value = ((Int64)iDezValue).ToString();
             }
         }
 
@@ -238,6 +238,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 				if (theIFrFrame != null)
 				{
 					IMappedPDU mappedPdu = null;
+					int iPduByteOffset = 0; // first byte of the PDU within the frame
 					byte[] frameOrPDUPayload = null;
 					byte[] framePayload = theFrame.GetPayload();
 					// With this check, signals live in PDUs. They are encoded into a copy of the
@@ -248,6 +249,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         mappedPdu = FindCorrespondingPdu(theIFrFrame, theSignal);
 						if (mappedPdu != null)
 						{
+							iPduByteOffset = mappedPdu.Startbit / 8;
 							byte[] buffer = new byte[mappedPdu.PDU.Bytecount];
 							Array.Copy(framePayload, mappedPdu.Startbit / 8, buffer, 0, mappedPdu.PDU.Bytecount);
 							frameOrPDUPayload = buffer;
@@ -284,12 +286,9 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 								Array.Copy(frameOrPDUPayload, 0, framePayload, mappedPdu.Startbit / 8, mappedPdu.PDU.Bytecount);
 							}
 							int iPayLoadLength = (int)theFrame.PayloadLengthMax;
-							// Iterates over the PDU buffer's length but reads framePayload
-							// starting at 0. So for a PDU at a nonzero offset, the byte grid
-							// refreshes frame bytes 0..n-1 and not the PDU's own bytes.
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								UpdatePayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, (byte)framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
 							}
 						}
 					}
@@ -315,7 +314,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							int iPayLoadLength = (int)theFrame.PayloadLengthMax;
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								UpdatePayload(iPayLoadLength, i + 1, (byte)framePayload[i]); //  i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, (byte)framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
 							}
 						}
 					}

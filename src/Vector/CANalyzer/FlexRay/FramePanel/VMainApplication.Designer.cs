@@ -1134,7 +1134,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             resources.ApplyResources(this.colChannelMaskDyn, "colChannelMaskDyn");
             this.colChannelMaskDyn.Items.AddRange(new object[] {
             "A",
-            "B"});
+            "B",
+            "AB"});
             this.colChannelMaskDyn.Name = "colChannelMaskDyn";
             this.colChannelMaskDyn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.colChannelMaskDyn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;

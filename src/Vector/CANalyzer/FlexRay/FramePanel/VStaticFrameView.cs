@@ -720,7 +720,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (dbFrame != null)
                 {                    
-                    bFramesAdded = AddFrame(dbFrame, symbolId.Network);
+                    bFramesAdded |= AddFrame(dbFrame, symbolId.Network);
                 }
                 else
                 {
@@ -1312,7 +1312,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // with the same on-bus/sync/ignored rule as DeleteRow.
                 if (mProvider.IsVNHardware() && mProvider.IsMeasurementStarted() && mProvider.IsBlockEnabled() && (mGrid.SelectedRows.Count > 0))
 		        {
-		            if ((!IsFrameOnBus(mGrid.SelectedRows[0]) && !GetSync(mGrid.SelectedRows[0].Index)) || IsFrameIgnored(mGrid.SelectedRows[0]))
+		            if (!IsFrameOnBus(mGrid.SelectedRows[0]) && (!GetSync(mGrid.SelectedRows[0].Index) || IsFrameIgnored(mGrid.SelectedRows[0])))
 		            {
 		                mMain.btnDeleteRowStatic.Enabled = mProvider.IsPex() ? false : true;
 		            }
@@ -1568,7 +1568,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 IFlexRayFrame dbFrame = mProvider.DatabaseProvider.GetMessage(symbol);
                 if (dbFrame != null)
                 {
-                    bFramesAdded = AddFrame(dbFrame, symbol.NetworkName);
+                    bFramesAdded |= AddFrame(dbFrame, symbol.NetworkName);
                 }
             }
 
