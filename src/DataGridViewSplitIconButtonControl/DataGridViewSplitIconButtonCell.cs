@@ -747,21 +747,26 @@ namespace DataGridViewSplitIconButtonControl
         /// <summary>
         /// Takes icon number index from the enabled or disabled image list of the owning column;
         /// both lists need an image at that index. The icon is centered horizontally and aligned to
-        /// the top of the rectangle.
+        /// the top of the rectangle. The image list hands out a new copy on every call, so each is
+        /// disposed after drawing.
         /// </summary>
         private void PaintImage(Graphics g, Rectangle rect, int index)
         {
             if (IsEnabled(index))
             {
-                Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListEnabled.Images[index];
-                Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
-                g.DrawImage(icon, pintIcon);
+                using (Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListEnabled.Images[index])
+                {
+                    Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
+                    g.DrawImage(icon, pintIcon);
+                }
             }
             else
             {
-                Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListDisabled.Images[index];
-                Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
-                g.DrawImage(icon, pintIcon);
+                using (Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListDisabled.Images[index])
+                {
+                    Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
+                    g.DrawImage(icon, pintIcon);
+                }
             }
         }
         #endregion
