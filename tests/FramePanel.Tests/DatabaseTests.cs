@@ -50,10 +50,10 @@ namespace FramePanel.Tests
                 Assert.Equal("ChassisStatus", driver.Frame(grid, 1).Name);
 
                 // a refused sync frame picked last does not hide the frame added before it
-                int modified = driver.Log.FindAll(line => line == "Configuration modified").Count;
+                int modified = driver.Modifications;
                 driver.ImportFromDatabase("btnDatabaseStatic", "WheelSpeeds,ChassisFrame", "ok");
                 Assert.Equal(3, grid.RowCount);
-                Assert.Equal(modified + 1, driver.Log.FindAll(line => line == "Configuration modified").Count);
+                Assert.Equal(modified + 1, driver.Modifications);
             }
         }
 

@@ -108,11 +108,11 @@ namespace FramePanel.Tests
                 // frame dropped before it
                 driver.Panel.InitMeasurement();
                 driver.Panel.StartMeasurement();
-                int modified = driver.Log.FindAll(line => line == "Configuration modified").Count;
+                int modified = driver.Modifications;
                 Drop(grid, Symbol("Chassis", "FlexRay2", "ChassisStatus", "ChassisECU", 11, 0, 2, FlexRayChannel.kAChannel),
                     Symbol("PowerTrain", "FlexRay1", "EngineData", "EngineECU", 5, 0, 1, FlexRayChannel.kAChannel));
                 Assert.Equal(3, grid.RowCount);
-                Assert.Equal(modified + 1, driver.Log.FindAll(line => line == "Configuration modified").Count);
+                Assert.Equal(modified + 1, driver.Modifications);
             }
         }
 

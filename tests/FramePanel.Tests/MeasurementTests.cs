@@ -198,11 +198,11 @@ namespace FramePanel.Tests
                 driver.Select(grid, 12, 0);
                 grid.BeginEdit(false);
                 grid.EditingControl.Text = "17";
-                int modified = driver.Log.FindAll(line => line == "Configuration modified").Count;
+                int modified = driver.Modifications;
 
                 driver.Form.StartMeasurement();
                 Assert.Equal(18u, driver.Frame(grid, 0).PayloadLength);
-                Assert.Equal(modified, driver.Log.FindAll(line => line == "Configuration modified").Count);
+                Assert.Equal(modified, driver.Modifications);
                 Assert.True(grid[2, 0].ReadOnly);
                 Assert.Equal(DataGridViewColumnSortMode.NotSortable, grid.Columns[2].SortMode);
 

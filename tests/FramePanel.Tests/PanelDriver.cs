@@ -46,6 +46,12 @@ namespace FramePanel.Tests
             }
         }
 
+        /// <summary>How often the panel has told the host that its configuration changed.</summary>
+        public int Modifications
+        {
+            get { return Log.FindAll(line => line == "Configuration modified").Count; }
+        }
+
         public void Dispose()
         {
             Form.Dispose();
