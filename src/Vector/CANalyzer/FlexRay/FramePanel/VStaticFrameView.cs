@@ -38,8 +38,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             enFrameID,
             enCycleOffset,
             enCycleRep,
-            enChannel,
-            enSlot,
+            enCluster,
+            enChannelMask,
             enSync,
             enNF,
             enPayloadPreambel,
@@ -213,14 +213,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private int GetCluster(int iRowIndex)
         {
-            int iColIndex = (int)GridFrameColumn.enChannel;
+            int iColIndex = (int)GridFrameColumn.enCluster;
             int value = GetIntValue(iColIndex, iRowIndex);
             return value;
         }
 
         private string GetChannelMask(int iRowIndex)
         {
-            int iColIndex = (int)GridFrameColumn.enSlot;
+            int iColIndex = (int)GridFrameColumn.enChannelMask;
             return GetStringValue(iColIndex, iRowIndex);
         }
 
@@ -380,7 +380,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         /// </summary>
         private void UpdateClusterCell(int iRow)
         {
-            const int iCol = (int)GridFrameColumn.enChannel;
+            const int iCol = (int)GridFrameColumn.enCluster;
             int value = GetCluster(iRow);
             DataGridViewComboBoxCell combo = (DataGridViewComboBoxCell)mGrid[iCol, iRow];
             // The combo in edit mode is bound to its editing control. Replacing the cell with a
@@ -609,8 +609,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             mGrid.Columns[(int)GridFrameColumn.enFrameID].HeaderText = Strings.STR_FRAMEID;
             mGrid.Columns[(int)GridFrameColumn.enCycleOffset].HeaderText = Strings.STR_CYCLEOFFSET;
             mGrid.Columns[(int)GridFrameColumn.enCycleRep].HeaderText = Strings.STR_CYCLEREP;
-            mGrid.Columns[(int)GridFrameColumn.enChannel].HeaderText = Strings.STR_CLUSTER;
-            mGrid.Columns[(int)GridFrameColumn.enSlot].HeaderText = Strings.STR_CHANMASK;
+            mGrid.Columns[(int)GridFrameColumn.enCluster].HeaderText = Strings.STR_CLUSTER;
+            mGrid.Columns[(int)GridFrameColumn.enChannelMask].HeaderText = Strings.STR_CHANMASK;
             mGrid.Columns[(int)GridFrameColumn.enSync].HeaderText = Strings.STR_SYNC;
             mGrid.Columns[(int)GridFrameColumn.enNF].HeaderText = Strings.STR_NF;
             mGrid.Columns[(int)GridFrameColumn.enPayloadPreambel].HeaderText = Strings.STR_PAYLOADPREAMBLE;
@@ -929,8 +929,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enFrameID].Value = theFrame.DisplayId;
             mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enCycleOffset].Value= theFrame.CycleOffset.ToString();
             mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enCycleRep].Value = theFrame.CycleRepetition.ToString();
-            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enChannel].Value = theFrame.Cluster.ToString();
-            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enSlot].Value = theFrame.ChannelMaskString.ToString();
+            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enCluster].Value = theFrame.Cluster.ToString();
+            mGrid.Rows[rowIndex].Cells[(int)GridFrameColumn.enChannelMask].Value = theFrame.ChannelMaskString.ToString();
 
             // Normalizes the startup/sync/LCS flags so they match the item that is shown. A
             // startup frame is always sync. A frame that is not startup always inhibits leading
@@ -1170,13 +1170,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             {
                 row.Cells[(int)GridFrameColumn.enCycleRep].Value = frame.CycleRepetition.ToString();
             }
-            if (row.Cells[(int)GridFrameColumn.enChannel].Value == null)
+            if (row.Cells[(int)GridFrameColumn.enCluster].Value == null)
             {
-                row.Cells[(int)GridFrameColumn.enChannel].Value = frame.Cluster.ToString();
+                row.Cells[(int)GridFrameColumn.enCluster].Value = frame.Cluster.ToString();
             }
-            if (row.Cells[(int)GridFrameColumn.enSlot].Value == null)
+            if (row.Cells[(int)GridFrameColumn.enChannelMask].Value == null)
             {
-                row.Cells[(int)GridFrameColumn.enSlot].Value = frame.ChannelMaskString;
+                row.Cells[(int)GridFrameColumn.enChannelMask].Value = frame.ChannelMaskString;
             }
             DataGridViewComboBoxCell comboCell = row.Cells[(int)GridFrameColumn.enSync] as DataGridViewComboBoxCell;
             if (comboCell != null)
@@ -1726,8 +1726,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 row.Cells[(int)GridFrameColumn.enFrameID].ReadOnly = !bEditable;        // id
                 row.Cells[(int)GridFrameColumn.enCycleOffset].ReadOnly = !bEditable;    // offset
                 row.Cells[(int)GridFrameColumn.enCycleRep].ReadOnly = !bEditable;       // repetition
-                row.Cells[(int)GridFrameColumn.enChannel].ReadOnly = !bEditable;        // channel
-                row.Cells[(int)GridFrameColumn.enSlot].ReadOnly = !bEditable;           // slot
+                row.Cells[(int)GridFrameColumn.enCluster].ReadOnly = !bEditable;        // cluster
+                row.Cells[(int)GridFrameColumn.enChannelMask].ReadOnly = !bEditable;    // channel mask
                 row.Cells[(int)GridFrameColumn.enSync].ReadOnly = !bEditable;           // startup or sync
                 row.Cells[(int)GridFrameColumn.enNF].ReadOnly = !bEditable;             // nf
                 row.Cells[(int)GridFrameColumn.enPayloadPreambel].ReadOnly = !bEditable;// preambel
@@ -1742,8 +1742,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     row.Cells[(int)GridFrameColumn.enFrameID].ReadOnly = true;          // id
                     row.Cells[(int)GridFrameColumn.enCycleOffset].ReadOnly = true;      // offset
                     row.Cells[(int)GridFrameColumn.enCycleRep].ReadOnly = true;         // repetition
-                    row.Cells[(int)GridFrameColumn.enChannel].ReadOnly = true;          // channel
-                    row.Cells[(int)GridFrameColumn.enSlot].ReadOnly = true;             // slot
+                    row.Cells[(int)GridFrameColumn.enCluster].ReadOnly = true;          // cluster
+                    row.Cells[(int)GridFrameColumn.enChannelMask].ReadOnly = true;      // channel mask
                     row.Cells[(int)GridFrameColumn.enSync].ReadOnly = true;             // sync
                     row.Cells[(int)GridFrameColumn.enNF].ReadOnly = mProvider.IsPex() ? true : false;                   // nf
                     row.Cells[(int)GridFrameColumn.enPayloadPreambel].ReadOnly = true;  // preambel
@@ -1756,8 +1756,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     row.Cells[(int)GridFrameColumn.enFrameID].ReadOnly = false;         // id
                     row.Cells[(int)GridFrameColumn.enCycleOffset].ReadOnly = false;     // offset
                     row.Cells[(int)GridFrameColumn.enCycleRep].ReadOnly = false;        // repetition
-                    row.Cells[(int)GridFrameColumn.enChannel].ReadOnly = false;         // channel
-                    row.Cells[(int)GridFrameColumn.enSlot].ReadOnly = false;            // slot
+                    row.Cells[(int)GridFrameColumn.enCluster].ReadOnly = false;         // cluster
+                    row.Cells[(int)GridFrameColumn.enChannelMask].ReadOnly = false;     // channel mask
                     row.Cells[(int)GridFrameColumn.enSync].ReadOnly = true;             // needed normal combo because of startup and stop problem
                     row.Cells[(int)GridFrameColumn.enNF].ReadOnly = false;              // nf
                     row.Cells[(int)GridFrameColumn.enPayloadPreambel].ReadOnly = false; // preambel
@@ -1996,7 +1996,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     // A change to id, timing, cluster or channel mask turns in-cycle repetition
                     // off, since the database match may change. The button mode is reset if it was
                     // on.
-                    if ((ColumnIndex >= (int)GridFrameColumn.enFrameID) && (ColumnIndex <= (int)GridFrameColumn.enSlot))
+                    if ((ColumnIndex >= (int)GridFrameColumn.enFrameID) && (ColumnIndex <= (int)GridFrameColumn.enChannelMask))
                     {
                         bool bIsInCycleRepetition = frame.InCycleRepetition;
                     	frame.UseInCycleRepetition(message, false);
@@ -2089,7 +2089,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             if ((e.Column.Index == (int)GridFrameColumn.enFrameID) ||
                 (e.Column.Index == (int)GridFrameColumn.enCycleOffset) ||
                 (e.Column.Index == (int)GridFrameColumn.enCycleRep) ||
-                (e.Column.Index == (int)GridFrameColumn.enChannel) ||
+                (e.Column.Index == (int)GridFrameColumn.enCluster) ||
                 (e.Column.Index == (int)GridFrameColumn.enLength))
             {
                 int v1 = 0;
