@@ -225,8 +225,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         }
 
         /// <summary>
-        /// The sync combo items are indexed 0 = none, 1 = sync, 2 = startup, 3 = "Startup, LCS".
-        /// Index 3 only exists on VN/FCC2 hardware. Startup is true for index 2 or 3.
+        /// The sync combo items are indexed by VSyncFlags: none, sync, startup, "Startup, LCS".
+        /// kStartupLCS only exists on VN/FCC2 hardware. Startup is true for kStartup or kStartupLCS.
         /// </summary>
         private bool GetStartup(int iRowIndex)
         {
@@ -237,7 +237,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // IndexOf compares the stored text with the item strings. A value that is not in
                 // Items gives -1 and is read as "no sync".
                 int i = combo.Items.IndexOf(combo.Value.ToString());
-                if ((i == 2) || (i == 3))
+                if ((i == (int)VSyncFlags.kStartup) || (i == (int)VSyncFlags.kStartupLCS))
                 {
                     return true;
                 }
@@ -255,7 +255,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             if ((combo != null) && (combo.Value != null))
             {
                 int i = combo.Items.IndexOf(combo.Value.ToString());
-                if ((i == 2) || (i == 3) || (i == 1))
+                if ((i == (int)VSyncFlags.kStartup) || (i == (int)VSyncFlags.kStartupLCS) || (i == (int)VSyncFlags.kSync))
                 {
                     return true;
                 }
@@ -273,7 +273,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             if ((combo != null) && (combo.Value != null))
             {
                 int i = combo.Items.IndexOf(combo.Value.ToString());
-                if (i == 3)
+                if (i == (int)VSyncFlags.kStartupLCS)
                 {
                     return true;
                 }
@@ -362,11 +362,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     {
                         if (mProvider.IsVNHardware())
                         {
-                            combo.Value = combo.Items[3].ToString();
+                            combo.Value = combo.Items[(int)VSyncFlags.kStartupLCS].ToString();
                         }
                         else
                         {
-                            combo.Value = combo.Items[2].ToString();
+                            combo.Value = combo.Items[(int)VSyncFlags.kStartup].ToString();
                         }
                     }
                 }
@@ -562,13 +562,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
 
             // VN and FCC2 hardware offer a fourth sync choice, "Startup, LCS". The check on
-            // Items.Count < 4 keeps it from being added twice when this runs again.
+            // Items.Count < kCount keeps it from being added twice when this runs again.
             if (mProvider.IsVNHardware() || mProvider.IsFCC2Hardware())
             {
                 foreach (DataGridViewRow row in mGrid.Rows)
                 {
                     DataGridViewComboBoxCell comboCell = row.Cells[(int)GridFrameColumn.enSync] as DataGridViewComboBoxCell;
-                    if ((comboCell != null) && (comboCell.Items.Count < 4))
+                    if ((comboCell != null) && (comboCell.Items.Count < (int)VSyncFlags.kCount))
                     {
                         comboCell.Items.Add("Startup, LCS");
                         FrFrame frame = GetFrame(row.Index);
@@ -576,7 +576,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         // leading coldstart.
                         if ((frame != null) && frame.Startup && frame.Sync && !frame.InhibitLeadingColdstart)
                         {
-                            comboCell.Value = comboCell.Items[3].ToString();
+                            comboCell.Value = comboCell.Items[(int)VSyncFlags.kStartupLCS].ToString();
                         }
                     }
                 }
@@ -589,14 +589,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     // On other hardware the fourth item is removed. A value on index 3 is moved to
                     // index 2 first, so the cell never holds a value that is missing from its
                     // items.
-                    if ((comboCell != null) && (comboCell.Value != null) && (comboCell.Items.Count == 4))
+                    if ((comboCell != null) && (comboCell.Value != null) && (comboCell.Items.Count == (int)VSyncFlags.kCount))
                     {
                         int iIndex = comboCell.Items.IndexOf(comboCell.Value.ToString());
-                        if (iIndex == 3)
+                        if (iIndex == (int)VSyncFlags.kStartupLCS)
                         {
-                            comboCell.Value = comboCell.Items[2].ToString();
+                            comboCell.Value = comboCell.Items[(int)VSyncFlags.kStartup].ToString();
                         }
-                        comboCell.Items.RemoveAt(3);
+                        comboCell.Items.RemoveAt((int)VSyncFlags.kStartupLCS);
                     }
                 }
             }
@@ -808,13 +808,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 foreach (DataGridViewRow row in mGrid.Rows)
                 {
                     DataGridViewComboBoxCell comboCell = row.Cells[(int)GridFrameColumn.enSync] as DataGridViewComboBoxCell;
-                    if ((comboCell != null) && (comboCell.Items.Count < 4))
+                    if ((comboCell != null) && (comboCell.Items.Count < (int)VSyncFlags.kCount))
                     {
                         comboCell.Items.Add("Startup, LCS");
                         FrFrame frame = GetFrame(row.Index);
                         if ((frame != null) && frame.Startup && frame.Sync && !frame.InhibitLeadingColdstart)
                         {
-                            comboCell.Value = comboCell.Items[3].ToString();
+                            comboCell.Value = comboCell.Items[(int)VSyncFlags.kStartupLCS].ToString();
                         }
                     }
                 }
@@ -824,14 +824,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 foreach (DataGridViewRow row in mGrid.Rows)
                 {
                     DataGridViewComboBoxCell comboCell = row.Cells[(int)GridFrameColumn.enSync] as DataGridViewComboBoxCell;
-                    if ((comboCell != null) && (comboCell.Value != null) && (comboCell.Items.Count == 4))
+                    if ((comboCell != null) && (comboCell.Value != null) && (comboCell.Items.Count == (int)VSyncFlags.kCount))
                     {
                         int iIndex = comboCell.Items.IndexOf(comboCell.Value.ToString());
-                        if (iIndex == 3)
+                        if (iIndex == (int)VSyncFlags.kStartupLCS)
                         {
-                            comboCell.Value = comboCell.Items[2].ToString();
+                            comboCell.Value = comboCell.Items[(int)VSyncFlags.kStartup].ToString();
                         }
-                        comboCell.Items.RemoveAt(3);
+                        comboCell.Items.RemoveAt((int)VSyncFlags.kStartupLCS);
                     }
                 }
             }
@@ -908,13 +908,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             mGrid.Rows.Add();
             int rowIndex = mGrid.Rows.Count - 1;
 
-            // The fourth sync item must exist before the value below can be set to Items[3].
+            // The fourth sync item must exist before the value below can be set to kStartupLCS.
             DataGridViewComboBoxCell syncCombo = mGrid[(int)GridFrameColumn.enSync, rowIndex] as DataGridViewComboBoxCell;
             if (syncCombo != null)
             {
                 if (mProvider.IsVNHardware() || mProvider.IsFCC2Hardware())
                 {
-                    if (syncCombo.Items.Count < 4)
+                    if (syncCombo.Items.Count < (int)VSyncFlags.kCount)
                     {
                         syncCombo.Items.Add("Startup, LCS");
                     }
@@ -941,32 +941,32 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 if (theFrame.Startup && theFrame.InhibitLeadingColdstart)
                 {
                     theFrame.Sync = true;
-                    syncCombo.Value = syncCombo.Items[2].ToString();
+                    syncCombo.Value = syncCombo.Items[(int)VSyncFlags.kStartup].ToString();
                 }
                 else if (theFrame.Startup && !theFrame.InhibitLeadingColdstart)
                 {
                     theFrame.Sync = true;
                     if (mProvider.IsVNHardware())
                     {
-                        syncCombo.Value = syncCombo.Items[3].ToString();
+                        syncCombo.Value = syncCombo.Items[(int)VSyncFlags.kStartupLCS].ToString();
                     }
                     else
                     {
-                        syncCombo.Value = syncCombo.Items[2].ToString();
+                        syncCombo.Value = syncCombo.Items[(int)VSyncFlags.kStartup].ToString();
                     }
                 }
                 else if (theFrame.Sync)
                 {
                     theFrame.Startup = false;
                     theFrame.InhibitLeadingColdstart = true;
-                    syncCombo.Value = syncCombo.Items[1].ToString();
+                    syncCombo.Value = syncCombo.Items[(int)VSyncFlags.kSync].ToString();
                 }
                 else
                 {
                     theFrame.Startup = false;
                     theFrame.Sync = false;
                     theFrame.InhibitLeadingColdstart = true;
-                    syncCombo.Value = syncCombo.Items[0].ToString();
+                    syncCombo.Value = syncCombo.Items[(int)VSyncFlags.kNone].ToString();
                 }
             }
 
@@ -1181,11 +1181,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             DataGridViewComboBoxCell comboCell = row.Cells[(int)GridFrameColumn.enSync] as DataGridViewComboBoxCell;
             if (comboCell != null)
             {
-                // Items[0] already exists here. The LCS item is added only after the value is set.
-                comboCell.Value = comboCell.Items[0].ToString();
+                // The kNone item already exists here. The LCS item is added only after the value is set.
+                comboCell.Value = comboCell.Items[(int)VSyncFlags.kNone].ToString();
                 if (mProvider.IsVNHardware() || mProvider.IsFCC2Hardware())
                 {
-                    if (comboCell.Items.Count < 4)
+                    if (comboCell.Items.Count < (int)VSyncFlags.kCount)
                     {
                         comboCell.Items.Add("Startup, LCS");
                     }
