@@ -100,14 +100,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private string GetName(int iRowIndex)
         {
-            int nameIndex = 1;
+            int nameIndex = (int)VDynamicColumns.colName;
             return GetStringValue(nameIndex, iRowIndex);
         }
 
         private int GetFrameID(int iRowIndex)
         {
             FrFrame frame = mGrid.Rows[iRowIndex].Tag as FrFrame;
-            int iFrameIDIndex = 2;
+            int iFrameIDIndex = (int)VDynamicColumns.colFrameID;
 
             int iFrameID = GetIntValue(iFrameIDIndex, iRowIndex);
             if (iFrameID < 0)
@@ -122,13 +122,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private int GetCycleOffset(int iRowIndex)
         {
-            int iCycleOffsetIndex = 3;
+            int iCycleOffsetIndex = (int)VDynamicColumns.colCycleOffset;
             return GetIntValue(iCycleOffsetIndex, iRowIndex);
         }
 
         private int GetCycleRepetition(int iRowIndex)
         {
-            int iCycleRepetitionIndex = 4;
+            int iCycleRepetitionIndex = (int)VDynamicColumns.colCycleRepetition;
 
             int iValue =  GetIntValue(iCycleRepetitionIndex, iRowIndex);
             // A repetition of 0 (empty cell or the text "0") is treated as 1, i.e. every cycle;
@@ -142,7 +142,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private int GetCluster(int iRowIndex)
         {
-            int iClusterIndex = 5;
+            int iClusterIndex = (int)VDynamicColumns.colCluster;
             // in GetCluster we use a special value (-1) when value is not valid
             int iCluster = GetIntValue(iClusterIndex, iRowIndex);
             return iCluster;
@@ -150,25 +150,25 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private string GetChannelMask(int iRowIndex)
         {
-            int iChannelMaskIndex = 6;
+            int iChannelMaskIndex = (int)VDynamicColumns.colChannelMask;
             return GetStringValue(iChannelMaskIndex, iRowIndex);
         }
 
         private bool GetPayloadPreamble(int iRowIndex)
         {
-            int paylloadPreambleIndex = 7;
-            return GetBoolValue(paylloadPreambleIndex, iRowIndex);
+            int payloadPreambleIndex = (int)VDynamicColumns.colPayloadPreamble;
+            return GetBoolValue(payloadPreambleIndex, iRowIndex);
         }
 
         private bool GetInitialUpdate(int iRowIndex)
         {
-            int initialUpdateIndex = 9;
+            int initialUpdateIndex = (int)VDynamicColumns.colInitialUpdate;
             return GetBoolValue(initialUpdateIndex, iRowIndex);
         }
 
         private string GetSendFlag(int iRowIndex)
         {
-            int iSendFlagIndex = 8;
+            int iSendFlagIndex = (int)VDynamicColumns.colSendFlag;
             return GetStringValue(iSendFlagIndex, iRowIndex);
         }
 
@@ -176,15 +176,16 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         {
             int iPayloadLengthIndex = 0;
             FrFrame frame = mGrid.Rows[iRowIndex].Tag as FrFrame;
-            // The payload length lives in column 10 for VN hardware and in column 12 otherwise,
-            // matching the column visibility set in Init and OnChipFlexRayCfgChanged.
+            // The payload length lives in colPayloadLength for VN hardware and in
+            // colCurPayloadLength otherwise, matching the column visibility set in Init and
+            // OnChipFlexRayCfgChanged.
             if (!mProvider.IsVNHardware())
             {
-                iPayloadLengthIndex = 12;
+                iPayloadLengthIndex = (int)VDynamicColumns.colCurPayloadLength;
             }
             else
             {
-                iPayloadLengthIndex = 10;
+                iPayloadLengthIndex = (int)VDynamicColumns.colPayloadLength;
             }
 
             int iPayloadLength = GetIntValue(iPayloadLengthIndex, iRowIndex);
@@ -215,17 +216,17 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             FrFrame frame = mGrid.Rows[iRowIndex].Tag as FrFrame;
             int iPayloadLengthMaxIndex;
             int iDefaultPayloadLength = 0;
-            // For non-VN hardware the maximum comes from column 11 and defaults to the frame's
-            // PayloadLengthMax; for VN both the cell and the default are the plain payload length,
-            // so the maximum equals the length.
+            // For non-VN hardware the maximum comes from colMaxPayloadLength and defaults to the
+            // frame's PayloadLengthMax; for VN both the cell and the default are the plain payload
+            // length, so the maximum equals the length.
             if (!mProvider.IsVNHardware())
             {
-                iPayloadLengthMaxIndex = 11;
+                iPayloadLengthMaxIndex = (int)VDynamicColumns.colMaxPayloadLength;
                 iDefaultPayloadLength = (frame != null) ? (int)frame.PayloadLengthMax : 0;
             }
             else
             {
-                iPayloadLengthMaxIndex = 10;
+                iPayloadLengthMaxIndex = (int)VDynamicColumns.colPayloadLength;
                 iDefaultPayloadLength = (frame != null) ? (int)frame.PayloadLength : 0;
             }
 
@@ -280,43 +281,43 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // MaxPayloadLength: not visible for VN                
                 if (mProvider.IsVNHardware())
                 {
-                    mGrid.Columns[10].Visible = true;
-                    mGrid.Columns[12].Visible = false;
-                    mGrid.Columns[11].Visible = false;
+                    mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = true;
+                    mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = false;
+                    mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = false;
                 }
                 else if (mProvider.IsFCC2Hardware())
                 {
-                    mGrid.Columns[10].Visible = false;
-                    mGrid.Columns[12].Visible = true;
-                    mGrid.Columns[11].Visible = true;
+                    mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = false;
+                    mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = true;
+                    mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = true;
                 }
                 else
                 {
-                    mGrid.Columns[10].Visible = false;
-                    mGrid.Columns[12].Visible = true;
-                    mGrid.Columns[11].Visible = true;
+                    mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = false;
+                    mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = true;
+                    mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = true;
                 }
 
-                mGrid.Columns[0].HeaderText = Strings.STR_ACTION;
+                mGrid.Columns[(int)VDynamicColumns.colAction].HeaderText = Strings.STR_ACTION;
 
                 // Set Column names here, since thiese are local depending. NOT SAVE TO RESOURCE!!!
-                mGrid.Columns[1].HeaderText = Strings.STR_NAME;
-                mGrid.Columns[2].HeaderText = Strings.STR_FRAMEID;
-                mGrid.Columns[3].HeaderText = Strings.STR_CYCLEOFFSET;
-                mGrid.Columns[4].HeaderText = Strings.STR_CYCLEREP;
-                mGrid.Columns[5].HeaderText = Strings.STR_CLUSTER;
-                mGrid.Columns[6].HeaderText = Strings.STR_CHANMASK;
-                mGrid.Columns[7].HeaderText = Strings.STR_PAYLOADPREAMBLE;
-                mGrid.Columns[8].HeaderText = Strings.STR_TRANSMISSIONFLAG;
-                mGrid.Columns[9].HeaderText = Strings.STR_INITUPDATE;
-                mGrid.Columns[10].HeaderText = Strings.STR_PAYLOADLENGTH;
-                mGrid.Columns[11].HeaderText = Strings.STR_MAXPAYLOAD;
-                mGrid.Columns[12].HeaderText = Strings.STR_CURPAYLOAD;
+                mGrid.Columns[(int)VDynamicColumns.colName].HeaderText = Strings.STR_NAME;
+                mGrid.Columns[(int)VDynamicColumns.colFrameID].HeaderText = Strings.STR_FRAMEID;
+                mGrid.Columns[(int)VDynamicColumns.colCycleOffset].HeaderText = Strings.STR_CYCLEOFFSET;
+                mGrid.Columns[(int)VDynamicColumns.colCycleRepetition].HeaderText = Strings.STR_CYCLEREP;
+                mGrid.Columns[(int)VDynamicColumns.colCluster].HeaderText = Strings.STR_CLUSTER;
+                mGrid.Columns[(int)VDynamicColumns.colChannelMask].HeaderText = Strings.STR_CHANMASK;
+                mGrid.Columns[(int)VDynamicColumns.colPayloadPreamble].HeaderText = Strings.STR_PAYLOADPREAMBLE;
+                mGrid.Columns[(int)VDynamicColumns.colSendFlag].HeaderText = Strings.STR_TRANSMISSIONFLAG;
+                mGrid.Columns[(int)VDynamicColumns.colInitialUpdate].HeaderText = Strings.STR_INITUPDATE;
+                mGrid.Columns[(int)VDynamicColumns.colPayloadLength].HeaderText = Strings.STR_PAYLOADLENGTH;
+                mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].HeaderText = Strings.STR_MAXPAYLOAD;
+                mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].HeaderText = Strings.STR_CURPAYLOAD;
 
                 // Use transmit mode
-                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[0]).ButtonClicked += new DataGridViewSplitIconButtonColumn.SplitIconButtonEventHandler(ButtonClick);
-                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[0]).ImageListEnabled = mMain.imageListEnabled;
-                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[0]).ImageListDisabled = mMain.imageListDisabled;
+                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[(int)VDynamicColumns.colAction]).ButtonClicked += new DataGridViewSplitIconButtonColumn.SplitIconButtonEventHandler(ButtonClick);
+                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[(int)VDynamicColumns.colAction]).ImageListEnabled = mMain.imageListEnabled;
+                ((DataGridViewSplitIconButtonColumn)mGrid.Columns[(int)VDynamicColumns.colAction]).ImageListDisabled = mMain.imageListDisabled;
             }
 
             public void AddRow()
@@ -417,7 +418,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             /// </summary>
             private void UpdateClusterCell(int iRow)
             {
-                const int c = 5;
+                const int c = (int)VDynamicColumns.colCluster;
                 int iCluster = GetCluster(iRow);
                 DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)mGrid[c, iRow];
 
@@ -460,27 +461,27 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // If the Tag was created earlier by OnRowsAdded, that same frame object is
                 // registered now.
                 mProvider.DynamicFrames.Add(aframe);
-                ((DataGridViewSplitIconButtonCell)row.Cells[0]).SplitMode = false;  
-                if (row.Cells[3].Value == null)
-                    row.Cells[3].Value = aframe.CycleOffset.ToString();
-                if (row.Cells[4].Value == null)
-                    row.Cells[4].Value = aframe.CycleRepetition.ToString();
-                if (row.Cells[5].Value == null)
-                    row.Cells[5].Value = aframe.Cluster.ToString();
-                if (row.Cells[6].Value == null)
-                    row.Cells[6].Value = aframe.ChannelMaskString;
-                if (row.Cells[7].Value == null)
-                    row.Cells[7].Value = aframe.PayloadPreamble;
-                if (row.Cells[8].Value == null)
-                    row.Cells[8].Value = (aframe.EventTriggered) ? Strings.STR_EVENTTRIGGERED : Strings.STR_TIMETRIGGERED;  
-                if (row.Cells[9].Value == null)
-                    row.Cells[9].Value = aframe.InitialUpdate;
-                if (row.Cells[10].Value == null)
-                    row.Cells[10].Value = aframe.PayloadLength.ToString();
-                if (row.Cells[11].Value == null)
-                    row.Cells[11].Value = aframe.PayloadLengthMax.ToString();
-                if (row.Cells[12].Value == null)
-                    row.Cells[12].Value = aframe.PayloadLength.ToString();
+                ((DataGridViewSplitIconButtonCell)row.Cells[(int)VDynamicColumns.colAction]).SplitMode = false;  
+                if (row.Cells[(int)VDynamicColumns.colCycleOffset].Value == null)
+                    row.Cells[(int)VDynamicColumns.colCycleOffset].Value = aframe.CycleOffset.ToString();
+                if (row.Cells[(int)VDynamicColumns.colCycleRepetition].Value == null)
+                    row.Cells[(int)VDynamicColumns.colCycleRepetition].Value = aframe.CycleRepetition.ToString();
+                if (row.Cells[(int)VDynamicColumns.colCluster].Value == null)
+                    row.Cells[(int)VDynamicColumns.colCluster].Value = aframe.Cluster.ToString();
+                if (row.Cells[(int)VDynamicColumns.colChannelMask].Value == null)
+                    row.Cells[(int)VDynamicColumns.colChannelMask].Value = aframe.ChannelMaskString;
+                if (row.Cells[(int)VDynamicColumns.colPayloadPreamble].Value == null)
+                    row.Cells[(int)VDynamicColumns.colPayloadPreamble].Value = aframe.PayloadPreamble;
+                if (row.Cells[(int)VDynamicColumns.colSendFlag].Value == null)
+                    row.Cells[(int)VDynamicColumns.colSendFlag].Value = (aframe.EventTriggered) ? Strings.STR_EVENTTRIGGERED : Strings.STR_TIMETRIGGERED;  
+                if (row.Cells[(int)VDynamicColumns.colInitialUpdate].Value == null)
+                    row.Cells[(int)VDynamicColumns.colInitialUpdate].Value = aframe.InitialUpdate;
+                if (row.Cells[(int)VDynamicColumns.colPayloadLength].Value == null)
+                    row.Cells[(int)VDynamicColumns.colPayloadLength].Value = aframe.PayloadLength.ToString();
+                if (row.Cells[(int)VDynamicColumns.colMaxPayloadLength].Value == null)
+                    row.Cells[(int)VDynamicColumns.colMaxPayloadLength].Value = aframe.PayloadLengthMax.ToString();
+                if (row.Cells[(int)VDynamicColumns.colCurPayloadLength].Value == null)
+                    row.Cells[(int)VDynamicColumns.colCurPayloadLength].Value = aframe.PayloadLength.ToString();
                    
             }
 
@@ -488,14 +489,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             {
                 for (int i = 0; i < mGrid.Rows.Count; i++)
                 {
-                    mGrid[1, i].Value = "";
+                    mGrid[(int)VDynamicColumns.colName, i].Value = "";
                     FrFrame theFrame = GetFrame(i);
                     if (theFrame != null)
                     {
                         IFlexRayFrame dbFrame = mProvider.GetMessage(theFrame.Cluster, theFrame.FrameID, theFrame.CycleOffset, theFrame.CycleRepetition, theFrame.ChannelMask);
                         theFrame.UseInCycleRepetition(dbFrame, theFrame.InCycleRepetition);
 
-                        mGrid[1, i].Value = theFrame.DisplayName;
+                        mGrid[(int)VDynamicColumns.colName, i].Value = theFrame.DisplayName;
                     }
                 }
             }
@@ -506,8 +507,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 				if (mGrid.Rows.Count > 0)
 				{
                     mGrid.Rows[mGrid.Rows.Count - 1].DefaultCellStyle.BackColor = mMain.mColorStandard;
-                    mGrid.Rows[mGrid.Rows.Count - 1].Cells[0].Style.BackColor = mMain.mColorButton;
-                    mGrid.Rows[mGrid.Rows.Count - 1].Cells[1].Style.BackColor = mMain.mColorDisabled;
+                    mGrid.Rows[mGrid.Rows.Count - 1].Cells[(int)VDynamicColumns.colAction].Style.BackColor = mMain.mColorButton;
+                    mGrid.Rows[mGrid.Rows.Count - 1].Cells[(int)VDynamicColumns.colName].Style.BackColor = mMain.mColorDisabled;
 				}
             }
            
@@ -517,23 +518,23 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 {
                     for (int i = 0; i < mGrid.Rows.Count; i++)
                     {
-                        DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[i].Cells[0]);
+                        DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[i].Cells[(int)VDynamicColumns.colAction]);
                         cell.Enabled = false;
 
                     }
-                    mGrid.InvalidateColumn(0);
+                    mGrid.InvalidateColumn((int)VDynamicColumns.colAction);
                 }
                 else
                 {
                     for (int i = 0; i < mGrid.Rows.Count; i++)
                     {
                         FrFrame theFrame = GetFrame(i);
-                        DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[i].Cells[0]);
+                        DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[i].Cells[(int)VDynamicColumns.colAction]);
                         if ((theFrame == null) || (!theFrame.Valid))
                         {
                             cell.Enabled = false;
                         }
-                        else if (mGrid[8, i].Value != null && mGrid[9, i].Value != null)
+                        else if (mGrid[(int)VDynamicColumns.colSendFlag, i].Value != null && mGrid[(int)VDynamicColumns.colInitialUpdate, i].Value != null)
                         {
                             if ((GetSendFlag(i) == Strings.STR_TIMETRIGGERED) && (IsFrameOnBus(mGrid.Rows[i])))
                             {
@@ -550,7 +551,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                             cell.Enabled = bEnable;
                         }
                     }
-                    mGrid.InvalidateColumn(0);
+                    mGrid.InvalidateColumn((int)VDynamicColumns.colAction);
                 }
 
             }
@@ -693,38 +694,38 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     bEditable = false;
                 }
 
-                row.Cells[2].ReadOnly = !bEditable; //FrameID
-                row.Cells[3].ReadOnly = !bEditable; //CycOffset
-                row.Cells[4].ReadOnly = !bEditable; //CycRep
-                row.Cells[5].ReadOnly = !bEditable; //Channel
-                row.Cells[6].ReadOnly = !bEditable; //ChanMask
-                row.Cells[7].ReadOnly = !bEditable; //Payloadpreamble
-                row.Cells[8].ReadOnly = !bEditable; //SendFlag
+                row.Cells[(int)VDynamicColumns.colFrameID].ReadOnly = !bEditable; //FrameID
+                row.Cells[(int)VDynamicColumns.colCycleOffset].ReadOnly = !bEditable; //CycOffset
+                row.Cells[(int)VDynamicColumns.colCycleRepetition].ReadOnly = !bEditable; //CycRep
+                row.Cells[(int)VDynamicColumns.colCluster].ReadOnly = !bEditable; //Cluster
+                row.Cells[(int)VDynamicColumns.colChannelMask].ReadOnly = !bEditable; //ChanMask
+                row.Cells[(int)VDynamicColumns.colPayloadPreamble].ReadOnly = !bEditable; //Payloadpreamble
+                row.Cells[(int)VDynamicColumns.colSendFlag].ReadOnly = !bEditable; //SendFlag
                 if (bMeasurementRunning)
                 {
-                    row.Cells[9].ReadOnly = true; //InitUpdate
+                    row.Cells[(int)VDynamicColumns.colInitialUpdate].ReadOnly = true; //InitUpdate
                     if (bError)
                     {
-                        row.Cells[12].ReadOnly = true;  //PlayloadLength
+                        row.Cells[(int)VDynamicColumns.colCurPayloadLength].ReadOnly = true;  //PlayloadLength
                     }
                     else
                     {
-                        row.Cells[12].ReadOnly = mProvider.IsPex();  //PlayloadLength
+                        row.Cells[(int)VDynamicColumns.colCurPayloadLength].ReadOnly = mProvider.IsPex();  //PlayloadLength
                     }
                 }
                 else
                 {
-                    row.Cells[9].ReadOnly = !bEditable; //InitUpdate
-                    row.Cells[12].ReadOnly = mProvider.IsPex();//PlayloadLength
+                    row.Cells[(int)VDynamicColumns.colInitialUpdate].ReadOnly = !bEditable; //InitUpdate
+                    row.Cells[(int)VDynamicColumns.colCurPayloadLength].ReadOnly = mProvider.IsPex();//PlayloadLength
                 }
-                row.Cells[10].ReadOnly = mProvider.IsPex(); //PlayloadLengthMax
-                row.Cells[11].ReadOnly = !bEditable; //MaxPlayload
+                row.Cells[(int)VDynamicColumns.colPayloadLength].ReadOnly = mProvider.IsPex(); //PlayloadLength
+                row.Cells[(int)VDynamicColumns.colMaxPayloadLength].ReadOnly = !bEditable; //MaxPlayload
             }
 
             private void UpdateRow(FrFrame frame, int iRowIndex, bool bSend)
             {
                 DataGridViewRow row = mGrid.Rows[iRowIndex];
-                DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(row.Cells[0]);
+                DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(row.Cells[(int)VDynamicColumns.colAction]);
                 if (bSend)
                 {
                     cell.Enabled = true;
@@ -756,36 +757,36 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 mGrid.Rows.Add();
                 int row = mGrid.Rows.Count - 1;
                 mGrid.Rows[row].Tag = theFrame;
-                mGrid.Rows[row].Cells[1].Value = theFrame.DisplayName;
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colName].Value = theFrame.DisplayName;
                 // If ArbId not ok then it will be calculated by COM layer
-                mGrid.Rows[row].Cells[2].Value = theFrame.DisplayId;
-                mGrid.Rows[row].Cells[3].Value = theFrame.CycleOffset.ToString();
-                mGrid.Rows[row].Cells[4].Value = theFrame.CycleRepetition.ToString();
-                mGrid.Rows[row].Cells[5].Value = theFrame.Cluster.ToString();
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colFrameID].Value = theFrame.DisplayId;
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colCycleOffset].Value = theFrame.CycleOffset.ToString();
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colCycleRepetition].Value = theFrame.CycleRepetition.ToString();
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colCluster].Value = theFrame.Cluster.ToString();
                 // Channel mask 3 (A and B) is shown as "AB" in the mask column.
                 if (theFrame.ChannelMask != 3)
                 {
-                    mGrid.Rows[row].Cells[6].Value = theFrame.ChannelMaskString.ToString();  
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colChannelMask].Value = theFrame.ChannelMaskString.ToString();  
                 }
                 else
                 {
-                    mGrid.Rows[row].Cells[6].Value = "AB";  
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colChannelMask].Value = "AB";  
                 }
-                mGrid.Rows[row].Cells[7].Value = theFrame.PayloadPreamble;
-                mGrid.Rows[row].Cells[9].Value = theFrame.InitialUpdate;
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colPayloadPreamble].Value = theFrame.PayloadPreamble;
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colInitialUpdate].Value = theFrame.InitialUpdate;
                 if (theFrame.EventTriggered)
                 {
-                    mGrid.Rows[row].Cells[8].Value = Strings.STR_EVENTTRIGGERED;
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colSendFlag].Value = Strings.STR_EVENTTRIGGERED;
                 }
                 else
                 {
-                    mGrid.Rows[row].Cells[8].Value = Strings.STR_TIMETRIGGERED;
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colSendFlag].Value = Strings.STR_TIMETRIGGERED;
                 }
-                mGrid.Rows[row].Cells[11].Value = theFrame.PayloadLengthMax.ToString();
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colMaxPayloadLength].Value = theFrame.PayloadLengthMax.ToString();
                 // For VN Hardware Payload must not be invalid
-                mGrid.Rows[row].Cells[12].Value = theFrame.PayloadLength.ToString();  
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colCurPayloadLength].Value = theFrame.PayloadLength.ToString();  
 
-                mGrid.Rows[row].Cells[10].Value = theFrame.PayloadLength.ToString();
+                mGrid.Rows[row].Cells[(int)VDynamicColumns.colPayloadLength].Value = theFrame.PayloadLength.ToString();
 
                 // False when the frames already belong to the model, as in AddFrames, so they are
                 // not added twice.
@@ -860,12 +861,12 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
             /// <summary>
             /// Only VN hardware with a time-triggered frame uses the split button (send and stop);
-            /// all other cases show a single send button. The column 8 value must not be null here
-            /// on VN hardware.
+            /// all other cases show a single send button. The colSendFlag value must not be null
+            /// here on VN hardware.
             /// </summary>
             private void UpdateGridButtonMode(int iRow, bool bIsVNHardware)
             {
-                DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid[0, iRow]);
+                DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid[(int)VDynamicColumns.colAction, iRow]);
                 FrFrame theFrame = GetFrame(iRow);
                 if (theFrame == null)
                 {
@@ -873,7 +874,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 }
                 if (bIsVNHardware)
                 {
-                    if (mGrid[8, iRow].Value.ToString() == Strings.STR_TIMETRIGGERED)
+                    if (mGrid[(int)VDynamicColumns.colSendFlag, iRow].Value.ToString() == Strings.STR_TIMETRIGGERED)
                     {
                         cell.Value = Strings.STR_SEND;
                         cell.SplitMode = true;
@@ -925,10 +926,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     {
                         MakeRowEditable(false, row, true, false);
                         RepaintRow(row.Index, false, "");
-                        row.Cells[12].ReadOnly = true;
-                        row.Cells[12].Style.BackColor = mMain.mColorDisabled;
-                        row.Cells[10].ReadOnly = true;
-                        row.Cells[10].Style.BackColor = mMain.mColorDisabled;
+                        row.Cells[(int)VDynamicColumns.colCurPayloadLength].ReadOnly = true;
+                        row.Cells[(int)VDynamicColumns.colCurPayloadLength].Style.BackColor = mMain.mColorDisabled;
+                        row.Cells[(int)VDynamicColumns.colPayloadLength].ReadOnly = true;
+                        row.Cells[(int)VDynamicColumns.colPayloadLength].Style.BackColor = mMain.mColorDisabled;
                     }
                     else
                     {
@@ -1023,7 +1024,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             
             public void EnableSorting(bool bEnable)
             {
-                for (int i = 1; i < 13; i++)
+                for (int i = (int)VDynamicColumns.colName; i < (int)VDynamicColumns.colLast; i++)
                 {
                     if(!bEnable)
                     {
@@ -1136,13 +1137,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
 
             /// <summary>
-            /// Columns 2 to 11 are greyed when read-only and not in error; column 12 is always
-            /// standard or error coloured and gets no tooltip.
+            /// Columns colFrameID to colMaxPayloadLength are greyed when read-only and not in error;
+            /// colCurPayloadLength is always standard or error coloured and gets no tooltip.
             /// </summary>
             private void RepaintRow(int row, bool bError, string tooltip)
             {
                 // paint row
-                for (int i = 2; i < 12; i++)
+                for (int i = (int)VDynamicColumns.colFrameID; i < (int)VDynamicColumns.colCurPayloadLength; i++)
                 {
                     Color backColor = (bError) ? mMain.mColorError : mMain.mColorStandard;
                     if (backColor == mMain.mColorStandard)
@@ -1159,11 +1160,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (bError)
                 {
-                    mGrid.Rows[row].Cells[12].Style.BackColor = mMain.mColorError;
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colCurPayloadLength].Style.BackColor = mMain.mColorError;
                 }
                 else
                 {
-                    mGrid.Rows[row].Cells[12].Style.BackColor = mMain.mColorStandard;
+                    mGrid.Rows[row].Cells[(int)VDynamicColumns.colCurPayloadLength].Style.BackColor = mMain.mColorStandard;
                 }
             }
 
@@ -1184,11 +1185,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // FrameID.
                 if ((frame != null) && frame.InCycleRepetition)
                 {
-                    mGrid[2, iRow].Value = frame.DisplayId;
+                    mGrid[(int)VDynamicColumns.colFrameID, iRow].Value = frame.DisplayId;
                 }
                 else
                 {
-                    mGrid[2, iRow].Value = frame.FrameID.ToString();
+                    mGrid[(int)VDynamicColumns.colFrameID, iRow].Value = frame.FrameID.ToString();
                 }
 
                 uint cycOffset = 0;
@@ -1202,14 +1203,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // divide by zero.
                 cycOffset %= cycRepetition;
 
-                mGrid[3, iRow].Value = cycOffset.ToString();
+                mGrid[(int)VDynamicColumns.colCycleOffset, iRow].Value = cycOffset.ToString();
 
                 uint PayloadLengthMax = (uint)this.GetPayloadLengthMax(iRow);   //not VN
-                mGrid[11, iRow].Value = PayloadLengthMax.ToString();
+                mGrid[(int)VDynamicColumns.colMaxPayloadLength, iRow].Value = PayloadLengthMax.ToString();
 
                 uint PayloadLength = (uint)this.GetPayloadLength(iRow); //XL uint
-                mGrid[12, iRow].Value = PayloadLength.ToString();
-                mGrid[10, iRow].Value = PayloadLength.ToString();  // VN uint, 1-254
+                mGrid[(int)VDynamicColumns.colCurPayloadLength, iRow].Value = PayloadLength.ToString();
+                mGrid[(int)VDynamicColumns.colPayloadLength, iRow].Value = PayloadLength.ToString();  // VN uint, 1-254
 
                 if (!frame.Valid)
                 {
@@ -1257,7 +1258,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
 
             /// <summary>
-            /// Column 0 holds the send button, so presses there or on headers (index -1) do not
+            /// colAction holds the send button, so presses there or on headers (index -1) do not
             /// start a drag.
             /// </summary>
             private void OnMouseDown(object sender, MouseEventArgs e)
@@ -1270,7 +1271,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                     DataGridView.HitTestInfo ht = mGrid.HitTest(e.X, e.Y);
                     // valid information
-                    if (ht.ColumnIndex > 0 && ht.RowIndex >= 0)
+                    if (ht.ColumnIndex > (int)VDynamicColumns.colAction && ht.RowIndex >= 0)
                     {
                         mDragRowIndex = ht.RowIndex;
                         mMouseDownLocation = e.Location;
@@ -1449,7 +1450,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
             // set payload in case a column has changed (for arbitrary static frames)
             // test if payloadlength is to big
-            if (ColumnIndex == 12 || ColumnIndex == 10)
+            if (ColumnIndex == (int)VDynamicColumns.colCurPayloadLength || ColumnIndex == (int)VDynamicColumns.colPayloadLength)
             {
                 int iPayloadLength = (int)frame.PayloadLength;
 
@@ -1461,7 +1462,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     if (iPayloadLength > iPayLoadLengthMax)
                     {
                         frame.PayloadLength = (uint)iPayLoadLengthMax;
-                        mGrid[12, RowIndex].Value = iPayLoadLengthMax.ToString();
+                        mGrid[(int)VDynamicColumns.colCurPayloadLength, RowIndex].Value = iPayLoadLengthMax.ToString();
                     }
                 }
 
@@ -1479,14 +1480,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             }
 
             // update Button for Hw (static / dynamic)
-            if (ColumnIndex == 8) // Trigger Mode 
+            if (ColumnIndex == (int)VDynamicColumns.colSendFlag) // Trigger Mode 
             {
                 UpdateGridButtonMode(RowIndex, mProvider.IsVNHardware());
             }
             
-            if (ColumnIndex > 1 && ColumnIndex < 13  )
+            if (ColumnIndex > (int)VDynamicColumns.colName && ColumnIndex < (int)VDynamicColumns.colLast)
             {
-                mGrid[1, RowIndex].Value = "";
+                mGrid[(int)VDynamicColumns.colName, RowIndex].Value = "";
                 if (frame != null)
                 {
                     // retrieve dbFrame from database
@@ -1494,7 +1495,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                     // Changes to slot, offset, repetition, cluster or mask reset the
                     // in-cycle-repetition mapping; other columns keep the current mapping.
-                    if (ColumnIndex >= 2 && ColumnIndex <= 6)
+                    if (ColumnIndex >= (int)VDynamicColumns.colFrameID && ColumnIndex <= (int)VDynamicColumns.colChannelMask)
                     {
                         // update frame properties from database
                         bool oldCK = frame.InCycleRepetition;
@@ -1510,7 +1511,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         // change interpertation how we map messages to frames
                         frame.UseInCycleRepetition(dbFrame, frame.InCycleRepetition);
                     }
-                    mGrid[1, RowIndex].Value = frame.DisplayName;
+                    mGrid[(int)VDynamicColumns.colName, RowIndex].Value = frame.DisplayName;
                 }
                 // Assumes a selected cell exists; with none this index access throws.
                 mMain.UpdateDynamicSignalView(mGrid.SelectedCells[0].RowIndex);
@@ -1597,20 +1598,20 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         private void EnableGridButton(bool bEnable, int iRow)
         {
-            const int iButtonColIndex = 0;
+            const int iButtonColIndex = (int)VDynamicColumns.colAction;
 
             DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[iRow].Cells[iButtonColIndex]);
             cell.Enabled = bEnable;
-            mGrid.InvalidateColumn(0);
+            mGrid.InvalidateColumn((int)VDynamicColumns.colAction);
         }
 
         private void EnableGridButton(bool bEnable, int iRow, int iButtonIndex)
         {
-            const int iButtonColIndex = 0;
+            const int iButtonColIndex = (int)VDynamicColumns.colAction;
 
             DataGridViewSplitIconButtonCell cell = (DataGridViewSplitIconButtonCell)(mGrid.Rows[iRow].Cells[iButtonColIndex]);
             cell.Enable(iButtonIndex, bEnable);
-            mGrid.InvalidateColumn(0);
+            mGrid.InvalidateColumn((int)VDynamicColumns.colAction);
         }
 
         public void OnChipFlexRayCfgChanged()
@@ -1619,21 +1620,21 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             bool bIsFCC2Hardware = mProvider.IsFCC2Hardware();
             if (bIsVNHardware)
             {
-                mGrid.Columns[10].Visible = true;
-                mGrid.Columns[12].Visible = false;
-                mGrid.Columns[11].Visible = false;
+                mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = true;
+                mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = false;
+                mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = false;
             }
             else if (bIsFCC2Hardware)
             {
-                mGrid.Columns[10].Visible = false;
-                mGrid.Columns[12].Visible = true;
-                mGrid.Columns[11].Visible = true;
+                mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = false;
+                mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = true;
+                mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = true;
             }
             else
             {
-                mGrid.Columns[10].Visible = false;
-                mGrid.Columns[12].Visible = true;
-                mGrid.Columns[11].Visible = true;
+                mGrid.Columns[(int)VDynamicColumns.colPayloadLength].Visible = false;
+                mGrid.Columns[(int)VDynamicColumns.colCurPayloadLength].Visible = true;
+                mGrid.Columns[(int)VDynamicColumns.colMaxPayloadLength].Visible = true;
             }
 
             foreach (DataGridViewRow row in mGrid.Rows)
@@ -1793,8 +1794,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         {
             // Equal values hand the comparison back to the grid's default (Handled = false).
             e.Handled = true;
-            if (e.Column.Index == 2 || e.Column.Index == 3 || e.Column.Index == 4 || e.Column.Index == 5
-                || e.Column.Index == 10 || e.Column.Index == 11 || e.Column.Index == 12)
+            if (e.Column.Index == (int)VDynamicColumns.colFrameID || e.Column.Index == (int)VDynamicColumns.colCycleOffset
+                || e.Column.Index == (int)VDynamicColumns.colCycleRepetition || e.Column.Index == (int)VDynamicColumns.colCluster
+                || e.Column.Index == (int)VDynamicColumns.colPayloadLength || e.Column.Index == (int)VDynamicColumns.colMaxPayloadLength
+                || e.Column.Index == (int)VDynamicColumns.colCurPayloadLength)
             {
                 int iCellVal1 = 0, iCellVal2 = 0;
                 if (e.CellValue1 != null)
@@ -1818,7 +1821,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     e.Handled = false;
                 }
             }
-            else if (e.Column.Index == 7 || e.Column.Index == 9)
+            else if (e.Column.Index == (int)VDynamicColumns.colPayloadPreamble || e.Column.Index == (int)VDynamicColumns.colInitialUpdate)
             {
                 bool val1 = false, val2 = false;
                 if (e.CellValue1 != null)
