@@ -823,10 +823,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 {
                     frame.EventTriggered = false;
                 }
-                int iPayloadLength  = GetPayloadLength(iRow);
-                frame.PayloadLength = (uint)iPayloadLength;
-                iPayloadLength = GetPayloadLengthMax(iRow);
-                frame.PayloadLengthMax = (uint)iPayloadLength;
+                frame.PayloadLength = (uint)GetPayloadLength(iRow);
+                frame.PayloadLengthMax = (uint)GetPayloadLengthMax(iRow);
             }
 
             // returns the FlexRay frame object of the selected row
@@ -965,12 +963,12 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                                         {
                                             if (!IsFrameOnBus(mGrid.Rows[i]))  
                                             {
-                                                FrFrame frameDynamicUnknowen = GetFrame(i);
-                                                if (frameDynamicUnknowen != null && frameSend.FrameID == frameDynamicUnknowen.FrameID && (frameDynamicUnknowen.Valid) &&
-                                                    (frameDynamicUnknowen.CycleOffset == frameSend.CycleOffset) && (frameDynamicUnknowen.CycleRepetition == frameSend.CycleRepetition) &&
-                                                    (!frameDynamicUnknowen.EventTriggered) && (!frameSend.EventTriggered)) //All parameters equal
+                                                FrFrame otherFrame = GetFrame(i);
+                                                if (otherFrame != null && frameSend.FrameID == otherFrame.FrameID && (otherFrame.Valid) &&
+                                                    (otherFrame.CycleOffset == frameSend.CycleOffset) && (otherFrame.CycleRepetition == frameSend.CycleRepetition) &&
+                                                    (!otherFrame.EventTriggered) && (!frameSend.EventTriggered)) //All parameters equal
                                                 {
-                                                    UpdateRow(frameDynamicUnknowen, i, true);
+                                                    UpdateRow(otherFrame, i, true);
                                                 } 
                                            }
                                         }
@@ -1192,10 +1190,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     mGrid[(int)VDynamicColumns.colFrameID, iRow].Value = frame.FrameID.ToString();
                 }
 
-                uint cycOffset = 0;
-                uint cycRepetition = 1;
-                cycOffset = (uint)this.GetCycleOffset(iRow);
-                cycRepetition = (uint)this.GetCycleRepetition(iRow);
+                uint cycOffset = (uint)this.GetCycleOffset(iRow);
+                uint cycRepetition = (uint)this.GetCycleRepetition(iRow);
 
                 // Offset is folded into the repetition range so the grid always shows an offset
                 // below the repetition, e.g. offset 9 with repetition 4 is shown as 1. Repetition
@@ -1354,7 +1350,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         f.FrameID = symId.SlotId;
                         f.CycleOffset = symId.BaseCycle;
                         f.CycleRepetition = symId.Repetition;
-                        f.ChannelMask = (uint)(int)symId.ChannelMask;
+                        f.ChannelMask = (uint)symId.ChannelMask;
                         f.Cluster = symId.Channel;
                         f.PayloadLength = 0;
                         this.AddFrame(f, true);
@@ -1380,7 +1376,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             // returns true, if frames from symsel or frame view could be dropped
             private bool IsFrameDropData(IDataObject data)
             {
-                // Accepts only symbols of type 0 whose slot lies beyond the cluster's static
+                // Accepts only frame symbols whose slot lies beyond the cluster's static
                 // slots, i.e. dynamic segment slots; any other symbol rejects the whole drop.
                 int dataFormat = DragAndDrop.ExtractTransferFormat(data);
                 // drag from symsel or internally from graphical view
@@ -1395,7 +1391,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     foreach (VSymbolID mySymId in mDataExchangeClient.DropedSymbols)
                     {
                         //Nogo for functionbus symbols and static slot IDs white dynamic segment
-                        if ((int)mySymId.Type != 0)
+                        if (mySymId.Type != VSymbolType.stFrame)
                         {
                             return false;
                         }
@@ -1498,9 +1494,9 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     if (ColumnIndex >= (int)VDynamicColumns.colFrameID && ColumnIndex <= (int)VDynamicColumns.colChannelMask)
                     {
                         // update frame properties from database
-                        bool oldCK = frame.InCycleRepetition;
+                        bool bIsInCycleRepetition = frame.InCycleRepetition;
                         frame.UseInCycleRepetition(dbFrame, false);
-                        if (oldCK)
+                        if (bIsInCycleRepetition)
                         {
                             UpdateGridButtonMode(RowIndex, mProvider.IsVNHardware());
                         }
@@ -1719,13 +1715,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                         for (int idyn = 0; idyn < mGrid.RowCount; idyn++ )
                         {
-                            FrFrame frameDynamicUnknowen = GetFrame(idyn);
-                            if ((e.RowIndex != idyn) && frameDynamicUnknowen != null && frame.FrameID == frameDynamicUnknowen.FrameID && (frameDynamicUnknowen.Valid) &&
-                                    (frameDynamicUnknowen.CycleOffset == frame.CycleOffset) && (frameDynamicUnknowen.CycleRepetition == frame.CycleRepetition) &&
-                                    (!frameDynamicUnknowen.EventTriggered) && (!frame.EventTriggered) && (frameDynamicUnknowen.Cluster == frame.Cluster) 
-                                    && (frameDynamicUnknowen.ChannelMask == frame.ChannelMask)) //All parameters equal instead of event trigger
+                            FrFrame otherFrame = GetFrame(idyn);
+                            if ((e.RowIndex != idyn) && otherFrame != null && frame.FrameID == otherFrame.FrameID && (otherFrame.Valid) &&
+                                    (otherFrame.CycleOffset == frame.CycleOffset) && (otherFrame.CycleRepetition == frame.CycleRepetition) &&
+                                    (!otherFrame.EventTriggered) && (!frame.EventTriggered) && (otherFrame.Cluster == frame.Cluster) 
+                                    && (otherFrame.ChannelMask == frame.ChannelMask)) //All parameters equal instead of event trigger
                             {
-                                    UpdateRow(frameDynamicUnknowen, idyn, false);
+                                    UpdateRow(otherFrame, idyn, false);
                             }  
 
                         }
@@ -1768,20 +1764,20 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                             for (int idyn = 0; idyn < mGrid.RowCount; idyn++ )
                             {
-                                FrFrame frameDynamicUnknowen = GetFrame(idyn);
-                                if ((e.RowIndex != idyn)  && frameDynamicUnknowen != null && frame.FrameID == frameDynamicUnknowen.FrameID && (frameDynamicUnknowen.Valid) &&
-                                        (frameDynamicUnknowen.CycleOffset == frame.CycleOffset) && (frameDynamicUnknowen.CycleRepetition == frame.CycleRepetition) &&
-                                        (frameDynamicUnknowen.Cluster == frame.Cluster) && (frameDynamicUnknowen.ChannelMask == frame.ChannelMask) && frameDynamicUnknowen != null)
+                                FrFrame otherFrame = GetFrame(idyn);
+                                if ((e.RowIndex != idyn)  && otherFrame != null && frame.FrameID == otherFrame.FrameID && (otherFrame.Valid) &&
+                                        (otherFrame.CycleOffset == frame.CycleOffset) && (otherFrame.CycleRepetition == frame.CycleRepetition) &&
+                                        (otherFrame.Cluster == frame.Cluster) && (otherFrame.ChannelMask == frame.ChannelMask) && otherFrame != null)
                                 {
                                     // A time-triggered send marks matching time-triggered rows as
                                     // sent; an event-triggered send resets them to not sent.
-                                    if ((!frame.EventTriggered) && (!frameDynamicUnknowen.EventTriggered)) //All parameters equal
+                                    if ((!frame.EventTriggered) && (!otherFrame.EventTriggered)) //All parameters equal
                                     {
-                                       UpdateRow(frameDynamicUnknowen, idyn, true);
+                                       UpdateRow(otherFrame, idyn, true);
                                     }
-                                    else if ((frame.EventTriggered) && (!frameDynamicUnknowen.EventTriggered))
+                                    else if ((frame.EventTriggered) && (!otherFrame.EventTriggered))
                                     {
-                                        UpdateRow(frameDynamicUnknowen, idyn, false);
+                                        UpdateRow(otherFrame, idyn, false);
                                     }
                                 }
                             }
@@ -1861,10 +1857,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
         #region private helper methods
             private void AddFrame(IFlexRayFrame dbFrame, string network)
             {
-                bool isDynamic;
                 bool isStartup;
+                bool isSync;
                 bool isPreamble;
-                mProvider.DatabaseProvider.GetFrameFlags(dbFrame, out isDynamic, out isStartup, out isPreamble);
+                mProvider.DatabaseProvider.GetFrameFlags(dbFrame, out isStartup, out isSync, out isPreamble);
 
                 FrFrame f = new FrFrame(true);
                 f.FrameID = dbFrame.ID;
@@ -1872,7 +1868,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 f.CycleOffset = (uint)dbFrame.AbsolutelyScheduledTimings[0].BaseCycle;
 				f.CycleRepetition = (uint)dbFrame.AbsolutelyScheduledTimings[0].CycleRepetition;
                 f.Cluster = mProvider.GetApplicationChannel(network).ChannelNumber;
-                f.ChannelMask = (uint)(int)dbFrame.ChannelMask;
+                f.ChannelMask = (uint)dbFrame.ChannelMask;
                 f.Startup = false; // not startup frame
                 f.Sync = false; // not sync frame
                 f.InhibitLeadingColdstart = true; // not used
