@@ -230,8 +230,8 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             mStartup = false;
             mNF = false;
             mPayloadPreamble = false;
-            // Only the field is set here. The matching bit 0x10 in mFlags is set only through the
-            // EventTriggered or Flags setters.
+            // Only the field is set here. The matching kEventTriggered bit in mFlags is set only
+            // through the EventTriggered or Flags setters.
             mEventTriggered = dynamicFrame;
             mInitialUpdate = true;
             mChannelMask = 1;
@@ -731,7 +731,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // Startup go through their setters, which write back the same bits.
                 mFlags = value;
 
-                if ((mFlags & 1) == 0)
+                if ((mFlags & (uint)VFrameFlags.kSync) == 0)
                 {
                     Sync = false;
                 }
@@ -740,7 +740,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     Sync = true;
                 }
 
-                if ((mFlags & 2) == 0)
+                if ((mFlags & (uint)VFrameFlags.kStartup) == 0)
                 {
                     Startup = false;
                 }
@@ -749,9 +749,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     Startup = true;
                 }
 
-                // 0x100 is InhibitLeadingColdstart and 0x400 is NF, as also set by their own
-                // setters below.
-                if ((mFlags & 0x100) == 0)
+                if ((mFlags & (uint)VFrameFlags.kInhibitLeadingColdstart) == 0)
                 {
                     mInhibitLeadingColdstart = false;
                 }
@@ -760,7 +758,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     mInhibitLeadingColdstart = true;
                 }
 
-                if ((mFlags & 0x400) == 0)
+                if ((mFlags & (uint)VFrameFlags.kNullframe) == 0)
                 {
                     mNF = false;
                 }
@@ -769,8 +767,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     mNF = true;
                 }
 
-                // 0x10 is EventTriggered and 0x20 is PayloadPreamble.
-                if ((mFlags & 0x10) == 0)
+                if ((mFlags & (uint)VFrameFlags.kEventTriggered) == 0)
                 {
                     mEventTriggered = false;
                 }
@@ -779,7 +776,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     mEventTriggered = true;
                 }
 
-                if ((mFlags & 0x20) == 0)
+                if ((mFlags & (uint)VFrameFlags.kPayloadPreamble) == 0)
                 {
                     mPayloadPreamble = false;
                 }
@@ -802,12 +799,12 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mSync)
                 {
-                    mFlags |= 0x1;
+                    mFlags |= (uint)VFrameFlags.kSync;
                 }
                 else
                 {
-                    // Clears only bit 0x1. The other masks below clear only their own bit.
-                    mFlags &= 0xFFFFFFFE;
+                    // Clears only the sync bit. The other setters below clear only their own bit.
+                    mFlags &= ~(uint)VFrameFlags.kSync;
                 }
             }
         }
@@ -824,11 +821,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mNF)
                 {
-                    mFlags |= 0x400;
+                    mFlags |= (uint)VFrameFlags.kNullframe;
                 }
                 else
                 {
-                    mFlags &= 0xFFFFFBFF;
+                    mFlags &= ~(uint)VFrameFlags.kNullframe;
                 }
             }
         }
@@ -845,11 +842,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mInhibitLeadingColdstart)
                 {
-                    mFlags |= 0x100;
+                    mFlags |= (uint)VFrameFlags.kInhibitLeadingColdstart;
                 }
                 else
                 {
-                    mFlags &= 0xFFFFFEFF;
+                    mFlags &= ~(uint)VFrameFlags.kInhibitLeadingColdstart;
                 }
             }
         }
@@ -866,11 +863,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mStartup)
                 {
-                    mFlags |= 0x2;
+                    mFlags |= (uint)VFrameFlags.kStartup;
                 }
                 else
                 {
-                    mFlags &= 0xFFFFFFFD;
+                    mFlags &= ~(uint)VFrameFlags.kStartup;
                 }
             }
         }
@@ -887,11 +884,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mPayloadPreamble)
                 {
-                    mFlags |= 0x20;
+                    mFlags |= (uint)VFrameFlags.kPayloadPreamble;
                 }
                 else
                 {
-                    mFlags &= 0xFFFFFFDF;
+                    mFlags &= ~(uint)VFrameFlags.kPayloadPreamble;
                 }
             }
         }
@@ -908,11 +905,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 if (mEventTriggered)
                 {
-                    mFlags |= 0x10;
+                    mFlags |= (uint)VFrameFlags.kEventTriggered;
                 }
                 else
                 {
-                    mFlags &= 0xFFFFFFEF;
+                    mFlags &= ~(uint)VFrameFlags.kEventTriggered;
                 }
             }
         }
