@@ -264,7 +264,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 					{
 						return;
 					}
-					if (iColIndex == 1) // Column Value
+					if (iColIndex == (int)VSignalColumns.colRawValue)
 					{
 						ulong uValue = GetDecInt(mGrid, iColIndex, iRowIndex);
 						SetDecInt(mGrid, iColIndex, iRowIndex, uValue);
@@ -275,10 +275,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							theSignal.SignalRuntimeValue.SetRawValueInt64(frameOrPDUPayload, (Int64)uValue); // wg bytearray empfänger
 							Int64 iRawValue = 0;
 							theSignal.SignalRuntimeValue.GetRawValueInt64(frameOrPDUPayload, ref iRawValue);
-							SetDecInt(mGrid, 1, iRowIndex, (ulong)iRawValue);
+							SetDecInt(mGrid, (int)VSignalColumns.colRawValue, iRowIndex, (ulong)iRawValue);
 							Double dPhysValue = 0;
 							theSignal.SignalRuntimeValue.GetPhysValue(frameOrPDUPayload, ref dPhysValue);
-							SetDouble(mGrid, 2, iRowIndex, dPhysValue);
+							SetDouble(mGrid, (int)VSignalColumns.colPhysValue, iRowIndex, dPhysValue);
 							if (mProvider.IsMinFibex30((int)theFrame.Cluster)) // copy back to the framemessage
 							{
 								// mappedPdu is non-null here, because a null PDU returned early
@@ -288,11 +288,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							int iPayLoadLength = (int)theFrame.PayloadLengthMax;
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, (byte)framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
 							}
 						}
 					}
-					else if (iColIndex == 2) // Column Phys
+					else if (iColIndex == (int)VSignalColumns.colPhysValue)
 					{
 						Double dValue = GetDouble(mGrid, iColIndex, iRowIndex);
 						SetDouble(mGrid, iColIndex, iRowIndex, dValue);
@@ -303,10 +303,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							theSignal.SignalRuntimeValue.SetPhysValue(frameOrPDUPayload, dValue);
 							Double dPhysValue = 0;
 							theSignal.SignalRuntimeValue.GetPhysValue(frameOrPDUPayload, ref dPhysValue);
-							SetDouble(mGrid, 2, iRowIndex, dPhysValue);
+							SetDouble(mGrid, (int)VSignalColumns.colPhysValue, iRowIndex, dPhysValue);
 							Int64 iRawValue = 0;
 							theSignal.SignalRuntimeValue.GetRawValueInt64(frameOrPDUPayload, ref iRawValue);
-							SetDecInt(mGrid, 1, iRowIndex, (ulong)iRawValue);
+							SetDecInt(mGrid, (int)VSignalColumns.colRawValue, iRowIndex, (ulong)iRawValue);
 							if (mProvider.IsMinFibex30((int)theFrame.Cluster))
 							{
 								Array.Copy(frameOrPDUPayload, 0, framePayload, mappedPdu.Startbit / 8, mappedPdu.PDU.Bytecount);
@@ -314,7 +314,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							int iPayLoadLength = (int)theFrame.PayloadLengthMax;
 							for (int i = 0; i < frameOrPDUPayload.Length; i++)
 							{
-								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, (byte)framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
+								UpdatePayload(iPayLoadLength, iPduByteOffset + i + 1, framePayload[iPduByteOffset + i]); //  iPduByteOffset + i + 1 = colindex, bytenr
 							}
 						}
 					}
@@ -385,7 +385,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 // Later edits rely on this Tag to find the row's signal.
                 mGrid.Rows[mGrid.RowCount - 1].Tag = theSig;
 
-                mGrid[0, mGrid.RowCount - 1].Value = sPrefix + theSig.Signal.Name;
+                mGrid[(int)VSignalColumns.colName, mGrid.RowCount - 1].Value = sPrefix + theSig.Signal.Name;
 
                 Double dPhys = 0;
                 theSig.SignalRuntimeValue.GetPhysValue(payload, ref dPhys);
@@ -395,32 +395,32 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 if (mProvider.IsHexadecimalNumberDisplay())
                 {
                     // Negative raw values show as 16-digit two's-complement hex.
-                    mGrid[1, mGrid.RowCount - 1].Value = Convert.ToString(iRaw, 16).ToUpper();
-                    mGrid[2, mGrid.RowCount - 1].Value = dPhys.ToString();
+                    mGrid[(int)VSignalColumns.colRawValue, mGrid.RowCount - 1].Value = Convert.ToString(iRaw, 16).ToUpper();
+                    mGrid[(int)VSignalColumns.colPhysValue, mGrid.RowCount - 1].Value = dPhys.ToString();
                 }
                 else
                 {
-                    mGrid[1, mGrid.RowCount - 1].Value = iRaw.ToString();
-                    mGrid[2, mGrid.RowCount - 1].Value = dPhys.ToString();
+                    mGrid[(int)VSignalColumns.colRawValue, mGrid.RowCount - 1].Value = iRaw.ToString();
+                    mGrid[(int)VSignalColumns.colPhysValue, mGrid.RowCount - 1].Value = dPhys.ToString();
                 }
 
                 if (mProvider.IsPex())
                 {
-                    mGrid[1, mGrid.RowCount - 1].Style.BackColor = mMain.mColorDisabled;
-                    mGrid[1, mGrid.RowCount - 1].ReadOnly = true;
-                    mGrid[2, mGrid.RowCount - 1].Style.BackColor = mMain.mColorDisabled;
-                    mGrid[2, mGrid.RowCount - 1].ReadOnly = true;
+                    mGrid[(int)VSignalColumns.colRawValue, mGrid.RowCount - 1].Style.BackColor = mMain.mColorDisabled;
+                    mGrid[(int)VSignalColumns.colRawValue, mGrid.RowCount - 1].ReadOnly = true;
+                    mGrid[(int)VSignalColumns.colPhysValue, mGrid.RowCount - 1].Style.BackColor = mMain.mColorDisabled;
+                    mGrid[(int)VSignalColumns.colPhysValue, mGrid.RowCount - 1].ReadOnly = true;
                 }
 
                 // Only the first linear encoding's unit is shown. Signals without one get an empty
                 // unit.
                 if (theSig.Signal.LinearEncodingAccess.LinearEncodings.Count > 0)
                 {
-                    mGrid[3, mGrid.RowCount - 1].Value = theSig.Signal.LinearEncodingAccess.LinearEncodings[0].Unit; // unit value in fibex
+                    mGrid[(int)VSignalColumns.colUnit, mGrid.RowCount - 1].Value = theSig.Signal.LinearEncodingAccess.LinearEncodings[0].Unit; // unit value in fibex
                 }
                 else
                 {
-                    mGrid[3, mGrid.RowCount - 1].Value = "";
+                    mGrid[(int)VSignalColumns.colUnit, mGrid.RowCount - 1].Value = "";
                 }  
             }
         }

@@ -429,15 +429,14 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             this.tabDynamicRaw.Text = Strings.STR_RAW_VIEW;
             this.tabDynamicSignal.Text = Strings.STR_SIG_VIEW;
 
-            // Columns 1 to 3 are raw value, physical value and unit. Column 0, the signal name,
-            // keeps its header from the resources.
-            this.mGridStaticSignal.Columns[1].HeaderText = Strings.STR_RAW_VALUE;
-            this.mGridStaticSignal.Columns[2].HeaderText = Strings.STR_PHYS_VALUE;
-            this.mGridStaticSignal.Columns[3].HeaderText = Strings.STR_UNIT;
+            // The signal name column keeps its header from the resources.
+            this.mGridStaticSignal.Columns[(int)VSignalColumns.colRawValue].HeaderText = Strings.STR_RAW_VALUE;
+            this.mGridStaticSignal.Columns[(int)VSignalColumns.colPhysValue].HeaderText = Strings.STR_PHYS_VALUE;
+            this.mGridStaticSignal.Columns[(int)VSignalColumns.colUnit].HeaderText = Strings.STR_UNIT;
 
-            this.mGridDynamicSignal.Columns[1].HeaderText = Strings.STR_RAW_VALUE;
-            this.mGridDynamicSignal.Columns[2].HeaderText = Strings.STR_PHYS_VALUE;
-            this.mGridDynamicSignal.Columns[3].HeaderText = Strings.STR_UNIT;
+            this.mGridDynamicSignal.Columns[(int)VSignalColumns.colRawValue].HeaderText = Strings.STR_RAW_VALUE;
+            this.mGridDynamicSignal.Columns[(int)VSignalColumns.colPhysValue].HeaderText = Strings.STR_PHYS_VALUE;
+            this.mGridDynamicSignal.Columns[(int)VSignalColumns.colUnit].HeaderText = Strings.STR_UNIT;
 
             // Column 0 of each payload grid is the read-only range column. The byte columns follow
             // it.
