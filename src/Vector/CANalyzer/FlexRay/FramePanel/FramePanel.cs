@@ -215,22 +215,22 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     if (frame.InitialUpdate)
                     {
                         RegisterFrame(frame.FrameID,
-                                      (uint)frame.ChannelMask,
-                                      (uint)frame.Cluster,
-                                      (uint)frame.PayloadLength,
-                                      (uint)frame.CycleOffset,
-                                      (uint)frame.CycleRepetition,
-                                      (uint)frame.Flags);
+                                      frame.ChannelMask,
+                                      frame.Cluster,
+                                      frame.PayloadLength,
+                                      frame.CycleOffset,
+                                      frame.CycleRepetition,
+                                      frame.Flags);
 
                         if (frame.NF == false)
                         {
                             SendFrame(frame.FrameID,
-                                      (uint)frame.ChannelMask,
-                                      (uint)frame.Cluster,
-                                      (uint)frame.PayloadLength,
-                                      (uint)frame.CycleOffset,
-                                      (uint)frame.CycleRepetition,
-                                      (uint)frame.Flags,
+                                      frame.ChannelMask,
+                                      frame.Cluster,
+                                      frame.PayloadLength,
+                                      frame.CycleOffset,
+                                      frame.CycleRepetition,
+                                      frame.Flags,
                                       frame.GetPayload());
                         }
                     }
@@ -238,21 +238,21 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 else
                 {
                     RegisterFrame(frame.FrameID,
-                                  (uint)frame.ChannelMask,
-                                  (uint)frame.Cluster,
-                                  (uint)frame.PayloadLength,
-                                  (uint)frame.CycleOffset,
-                                  (uint)frame.CycleRepetition,
-                                  (uint)frame.Flags);
+                                  frame.ChannelMask,
+                                  frame.Cluster,
+                                  frame.PayloadLength,
+                                  frame.CycleOffset,
+                                  frame.CycleRepetition,
+                                  frame.Flags);
                     if (frame.InitialUpdate)
                     {
                         SendFrame(frame.FrameID,
-                                  (uint)frame.ChannelMask,
-                                  (uint)frame.Cluster,
-                                  (uint)frame.PayloadLength,
-                                  (uint)frame.CycleOffset,
-                                  (uint)frame.CycleRepetition,
-                                  (uint)frame.Flags,
+                                  frame.ChannelMask,
+                                  frame.Cluster,
+                                  frame.PayloadLength,
+                                  frame.CycleOffset,
+                                  frame.CycleRepetition,
+                                  frame.Flags,
                                   frame.GetPayload());
                     }
                 }
@@ -280,40 +280,40 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         // PayloadLength. For example, with a maximum of 254 and a current length
                         // of 8, the slot is set up for 254 and the first send carries 8.
                         RegisterFrame(frame.FrameID,
-                                      (uint)frame.ChannelMask,
-                                      (uint)frame.Cluster,
-                                      (uint)frame.PayloadLengthMax,
-                                      (uint)frame.CycleOffset,
-                                      (uint)frame.CycleRepetition,
-                                      (uint)frame.Flags);
+                                      frame.ChannelMask,
+                                      frame.Cluster,
+                                      frame.PayloadLengthMax,
+                                      frame.CycleOffset,
+                                      frame.CycleRepetition,
+                                      frame.Flags);
                         SendFrame(frame.FrameID,
-                                  (uint)frame.ChannelMask,
-                                  (uint)frame.Cluster,
-                                  (uint)frame.PayloadLength,
-                                  (uint)frame.CycleOffset,
-                                  (uint)frame.CycleRepetition,
-                                  (uint)frame.Flags,
+                                  frame.ChannelMask,
+                                  frame.Cluster,
+                                  frame.PayloadLength,
+                                  frame.CycleOffset,
+                                  frame.CycleRepetition,
+                                  frame.Flags,
                                   frame.GetPayload());
                     }
                 }
                 else
                 {
                     RegisterFrame(frame.FrameID,
-                                  (uint)frame.ChannelMask,
-                                  (uint)frame.Cluster,
-                                  (uint)frame.PayloadLengthMax,
-                                  (uint)frame.CycleOffset,
-                                  (uint)frame.CycleRepetition,
-                                  (uint)frame.Flags);
+                                  frame.ChannelMask,
+                                  frame.Cluster,
+                                  frame.PayloadLengthMax,
+                                  frame.CycleOffset,
+                                  frame.CycleRepetition,
+                                  frame.Flags);
                     if (frame.InitialUpdate)
                     {
                         SendFrame(frame.FrameID,
-                                  (uint)frame.ChannelMask,
-                                  (uint)frame.Cluster,
-                                  (uint)frame.PayloadLength,
-                                  (uint)frame.CycleOffset,
-                                  (uint)frame.CycleRepetition,
-                                  (uint)frame.Flags,
+                                  frame.ChannelMask,
+                                  frame.Cluster,
+                                  frame.PayloadLength,
+                                  frame.CycleOffset,
+                                  frame.CycleRepetition,
+                                  frame.Flags,
                                   frame.GetPayload());
                     }
                 }
