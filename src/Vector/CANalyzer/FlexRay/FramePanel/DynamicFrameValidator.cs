@@ -38,22 +38,19 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 					{
 						frame.Ignored = false;
 
-						int dupIndex;
 						foreach (UInt32 slot in dupMap[(uint)count])
 						{
-							dupIndex = (int)slot;
-
 							// Finds every other frame that also lists this shared slot; a frame is
 							// never compared with itself.
 							foreach (System.Collections.Generic.KeyValuePair<uint,System.Collections.Generic.IList<uint>> kvp in dupMap)
 							{
-								if (kvp.Value.Contains((uint)dupIndex))
+								if (kvp.Value.Contains(slot))
 								{
-									int iTmp = (int)kvp.Key;
+									int otherIndex = (int)kvp.Key;
 
-									if (iTmp != count)
+									if (otherIndex != count)
 									{
-										FrFrame fDup = (FrFrame)frameList[iTmp];
+										FrFrame fDup = (FrFrame)frameList[otherIndex];
 										if(fDup != null && frame.Cluster == fDup.Cluster)
 										{
 											if (frame.InCycleRepetition != fDup.InCycleRepetition)
@@ -143,7 +140,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 				return;
 			}
 
-			if ((long)frame.Cluster > mProvider.GetConfiguredChannels())
+			if (frame.Cluster > mProvider.GetConfiguredChannels())
 			{
 				frame.Valid = false;
 				if (frame.ErrorText.Length != 0)
@@ -214,9 +211,9 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 							else    //new conflict found
 							{
 								dupMap.Add((uint)i, slotID);
-								uint iConflict_strongest = (uint)dictSlotsToFrames[slotID];
-								if ( !(dupMap.ContainsKey(iConflict_strongest) && dupMap[iConflict_strongest].Contains(slotID)))
-									dupMap.Add(iConflict_strongest, slotID);
+								uint firstOwner = (uint)dictSlotsToFrames[slotID];
+								if ( !(dupMap.ContainsKey(firstOwner) && dupMap[firstOwner].Contains(slotID)))
+									dupMap.Add(firstOwner, slotID);
 							}
 						}
 					}

@@ -73,14 +73,12 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     {
                         foreach (uint slot in dupMap[(uint)framePos])
                         {
-                            int slotPos = (int)slot;
-
                             // Every entry of the map is scanned to find the other frames that use
                             // the same slot. The cost grows with the number of duplicated frames
                             // times their slots.
                             foreach (KeyValuePair<uint, IList<uint>> entry in dupMap)
                             {
-                                if (entry.Value.Contains((uint)slotPos))
+                                if (entry.Value.Contains(slot))
                                 {
                                     int dupFramePos = (int)entry.Key;
                                     // skip the current frame row
@@ -194,7 +192,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
             // The cluster number must not exceed the number of configured channels. This error is
             // appended to any existing text.
-            if ((long)frame.Cluster > mProvider.GetConfiguredChannels())
+            if (frame.Cluster > mProvider.GetConfiguredChannels())
             {
                 frame.Valid = false;
                 if (frame.ErrorText.Length != 0) frame.ErrorText += "\n";
