@@ -156,7 +156,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                             // Values parse as UInt32, so a cell that fails to parse in the source
                             // base becomes 0 or "0".
                             UInt32.TryParse(theCell.EditedFormattedValue.ToString(), out ui);
-                            theCell.Value = Convert.ToString((Int64)ui, 16).ToUpper();
+                            theCell.Value = Convert.ToString(ui, 16).ToUpper();
                         }
                         else
                         {
@@ -215,7 +215,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     uValue = payload[i];
                     if (mProvider.IsHexadecimalNumberDisplay())
                     {
-                        mGrid[iColCounter + 1, mGrid.Rows.Count - 1].Value = Convert.ToString((Int64)uValue, 16).ToUpper();
+                        mGrid[iColCounter + 1, mGrid.Rows.Count - 1].Value = Convert.ToString(uValue, 16).ToUpper();
                     }
                     else
                     {
@@ -297,8 +297,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
                 // check Min/max                
                 ulong uValue = GetDecInt(mGrid, ColumnIndex, RowIndex);
-                // uValue is unsigned, so only the upper bound can actually trigger here.
-                if (uValue < 0 || uValue > 0xff)
+                if (uValue > 0xff)
                 {
                     // The byte index is row*32 + column - 1, matching OnSelChanged.
                     uValue = payload[iByteNr - 1];

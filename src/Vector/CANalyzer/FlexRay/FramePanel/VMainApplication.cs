@@ -319,26 +319,22 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 
         public void UpdateStaticPayloadView(int iRowIndex)
         {
-            FrFrame pFrame = mStaticFrameView.GetFrame(iRowIndex);
-            mStaticPayloadView.Update(pFrame);
+            mStaticPayloadView.Update(mStaticFrameView.GetFrame(iRowIndex));
         }
 
         public void UpdateDynamicPayloadView(int iRowIndex)
         {
-            FrFrame pFrame = mDynamicFrameView.GetFrame(iRowIndex);
-            mDynamicPayloadView.Update(pFrame);
+            mDynamicPayloadView.Update(mDynamicFrameView.GetFrame(iRowIndex));
         }
 
         public void UpdateStaticSignalView(int iRowIndex)
         {
-            FrFrame pFrame = mStaticFrameView.GetFrame(iRowIndex);
-            mStaticSignalView.Update(pFrame);
+            mStaticSignalView.Update(mStaticFrameView.GetFrame(iRowIndex));
         }
 
         public void UpdateDynamicSignalView(int iRowIndex)
         {
-            FrFrame pFrame = mDynamicFrameView.GetFrame(iRowIndex);
-            mDynamicSignalView.Update(pFrame);
+            mDynamicSignalView.Update(mDynamicFrameView.GetFrame(iRowIndex));
         }
 
         public FrFrame GetStaticFrame()

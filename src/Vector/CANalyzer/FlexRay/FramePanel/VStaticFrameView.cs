@@ -727,11 +727,11 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     // This path adds the frame to the model directly. It does not check the VN "no
                     // sync frames during measurement" rule applied in the database overload.
                     FrFrame frame = new FrFrame(false);
-                    frame.FrameID = (uint)symbolId.SlotId;
-                    frame.CycleOffset = (uint)symbolId.BaseCycle;
-                    frame.CycleRepetition = (uint)symbolId.Repetition;
+                    frame.FrameID = symbolId.SlotId;
+                    frame.CycleOffset = symbolId.BaseCycle;
+                    frame.CycleRepetition = symbolId.Repetition;
                     frame.ChannelMask = (uint)symbolId.ChannelMask;
-                    frame.Cluster = (uint)symbolId.Channel;
+                    frame.Cluster = symbolId.Channel;
                     ClusterParameter cluster = mProvider.GetClusterParameter(frame.Cluster);
                     frame.PayloadLength = (uint)cluster.payloadLengthStatic;
                     AddFrame(frame, true);
@@ -775,7 +775,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                     ClusterParameter cluster = mProvider.GetClusterParameter(symbolId.Channel);
                     // Slot ids above numberStaticSlots belong to the dynamic segment, so they are
                     // rejected here.
-                    if ((long)symbolId.SlotId > cluster.numberStaticSlots)
+                    if (symbolId.SlotId > cluster.numberStaticSlots)
                     {
                         return false;
                     }
@@ -1022,7 +1022,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                         {
                             uint dec = 0;
                             uint.TryParse(cell.EditedFormattedValue.ToString(), out dec);
-                            cell.Value = Convert.ToString((long)dec, 16).ToUpper();
+                            cell.Value = Convert.ToString(dec, 16).ToUpper();
                         }
                         else
                         {
@@ -1505,7 +1505,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             mProvider.DatabaseProvider.GetFrameFlags(dbFrame, out startup, out sync, out payloadPreamble);
 
 			FrFrame frame = new FrFrame(false);
-			frame.FrameID = ((IFrameOrPDU) dbFrame).ID;
+			frame.FrameID = dbFrame.ID;
             frame.CycleOffset = (uint)dbFrame.AbsolutelyScheduledTimings[0].BaseCycle;
             frame.CycleRepetition = (uint)dbFrame.AbsolutelyScheduledTimings[0].CycleRepetition;
             frame.Cluster = mProvider.GetApplicationChannel(network).ChannelNumber;
@@ -1518,7 +1518,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
 			frame.EventTriggered = false;			
 			frame.PayloadLength = (uint)dbFrame.PayLoadLength;
             frame.InitInCycleRepetition(dbFrame);
-		    frame.Name = ((IStructDef)dbFrame).Name.ToString();
+		    frame.Name = dbFrame.Name.ToString();
 		    // A broadcast cluster (65535) is mapped to cluster 1 with no name.
 		    if (frame.Cluster == 65535) // use default values if cluster is broadcast
 		    {
@@ -1961,8 +1961,7 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
             {
                 frame.EventTriggered = false;
             }
-            int payloadLength = GetPayloadLength(iRow);
-            frame.PayloadLength = (uint)payloadLength;
+            frame.PayloadLength = (uint)GetPayloadLength(iRow);
         }
 
         /// <summary>

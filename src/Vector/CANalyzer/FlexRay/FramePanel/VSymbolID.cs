@@ -149,14 +149,13 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                 else if (val == 0x03) 
                     return Vector.COMdbLib.FlexRayChannel.kABChannel; 
                 
-                return Vector.COMdbLib.FlexRayChannel.kNone; ; 
+                return Vector.COMdbLib.FlexRayChannel.kNone;
             }
             set
             {
-                Vector.COMdbLib.FlexRayChannel iValue = value;
-                if (iValue == Vector.COMdbLib.FlexRayChannel.kBChannel) mId[mChannelMask] = 0x01;
-                else if (iValue == Vector.COMdbLib.FlexRayChannel.kAChannel) mId[mChannelMask] = 0x02;
-                else if (iValue == Vector.COMdbLib.FlexRayChannel.kABChannel) mId[mChannelMask] = 0x03;
+                if (value == Vector.COMdbLib.FlexRayChannel.kBChannel) mId[mChannelMask] = 0x01;
+                else if (value == Vector.COMdbLib.FlexRayChannel.kAChannel) mId[mChannelMask] = 0x02;
+                else if (value == Vector.COMdbLib.FlexRayChannel.kABChannel) mId[mChannelMask] = 0x03;
                 else mId[mChannelMask] = 0x00;
             }
         }
