@@ -682,7 +682,6 @@ namespace DataGridViewSplitIconButtonControl
 
         private void PaintSplitStyle(Graphics graphics)
         {
-            Graphics g = graphics;
             // calculate the button_up's rectangle
             Rectangle cellRect =
                 this.DataGridView.GetCellDisplayRectangle(this.ColumnIndex, this.RowIndex, false);
@@ -695,14 +694,10 @@ namespace DataGridViewSplitIconButtonControl
             mLeftRectangle.Height = cellRect.Height;
 
 
-            int ix = (int)(cellRect.X + cellRect.Width * 0.5);
-            int iy = cellRect.Y;
-            int iwidth = (int)(cellRect.Width * 0.5 + 0.5);
-            int iheight = cellRect.Height;
-            mRightRectangle.X = ix;
-            mRightRectangle.Y = iy;
-            mRightRectangle.Width = iwidth;
-            mRightRectangle.Height = iheight;
+            mRightRectangle.X = (int)(cellRect.X + cellRect.Width * 0.5);
+            mRightRectangle.Y = cellRect.Y;
+            mRightRectangle.Width = (int)(cellRect.Width * 0.5 + 0.5);
+            mRightRectangle.Height = cellRect.Height;
 
             Rectangle imgLeftRect = mLeftRectangle;
             Rectangle imgRightRect = mRightRectangle;
@@ -740,8 +735,8 @@ namespace DataGridViewSplitIconButtonControl
                 imgRightRect.Y += 2;
             }
 
-            PaintImage(g, imgLeftRect, 0);
-            PaintImage(g, imgRightRect, 1);
+            PaintImage(graphics, imgLeftRect, 0);
+            PaintImage(graphics, imgRightRect, 1);
         }
 
         /// <summary>
@@ -756,16 +751,16 @@ namespace DataGridViewSplitIconButtonControl
             {
                 using (Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListEnabled.Images[index])
                 {
-                    Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
-                    g.DrawImage(icon, pintIcon);
+                    Point iconLocation = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
+                    g.DrawImage(icon, iconLocation);
                 }
             }
             else
             {
                 using (Image icon = ((DataGridViewSplitIconButtonColumn)this.OwningColumn).ImageListDisabled.Images[index])
                 {
-                    Point pintIcon = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
-                    g.DrawImage(icon, pintIcon);
+                    Point iconLocation = new Point(rect.X + rect.Width / 2 - icon.Width / 2, rect.Y);
+                    g.DrawImage(icon, iconLocation);
                 }
             }
         }
