@@ -296,7 +296,6 @@ namespace DataGridViewDropDownButtonControl
 
         private void PaintDropDownStyle(Graphics graphics, Rectangle r)
         {
-            Graphics g = graphics; 
             // The arrow area is the right 15 percent of the cell; for a width of 100 that is X
             // plus 85, 15 wide.
             int x = (int) (r.X + r.Width * 0.85);
@@ -308,7 +307,7 @@ namespace DataGridViewDropDownButtonControl
             this.mDropDownRectangle.Width = w;
             this.mDropDownRectangle.Height = h;
 
-            PaintArrow(g, mDropDownRectangle);
+            PaintArrow(graphics, mDropDownRectangle);
         }
 
         private void PaintArrow(Graphics g, Rectangle dropDownRect)
