@@ -316,10 +316,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                             dupMap.Add((uint)pos, item);
 
                             // some frameIds have more than 2 usages
-                            uint pos2 = (uint)hashMap[item];
-                            if (dupMap.ContainsKey(pos2) == false || dupMap[pos2].Contains(item) == false)
+                            uint firstPos = (uint)hashMap[item];
+                            if (dupMap.ContainsKey(firstPos) == false || dupMap[firstPos].Contains(item) == false)
                             {
-                                dupMap.Add(pos2, item);
+                                dupMap.Add(firstPos, item);
                             }
                         }
                     }

@@ -1068,10 +1068,10 @@ namespace Vector.CANalyzer.FlexRay.FramePanel
                             else
                             {
                                 dupMap.Add(i, SID);
-                                uint ii = (uint)SIDList[SID];
-                                if (!(dupMap.ContainsKey(ii) && dupMap[ii].Contains(SID)))
+                                uint firstOwner = (uint)SIDList[SID];
+                                if (!(dupMap.ContainsKey(firstOwner) && dupMap[firstOwner].Contains(SID)))
                                 {
-                                    dupMap.Add(ii, SID);
+                                    dupMap.Add(firstOwner, SID);
                                 }
                             }
                         }
